@@ -203,7 +203,8 @@ namespace Wpf_App
                         Main_Index._client.BeginConnect(ipEndpoint, new AsyncCallback(CallBackMethod), Main_Index._client);//开始连接
                         // Blocks the UI thread for up to 2 s while waiting for the connect
                         // callback.
-                        if (Main_Index.TimeoutObject.WaitOne(2000, false))//WaitOne表示线程阻塞，直到收到信号才继续后面的操作  
+                        // The callback also comes when the host refuses, so Connected tells which.
+                        if (Main_Index.TimeoutObject.WaitOne(2000, false) && Main_Index._client.Connected)//WaitOne表示线程阻塞，直到收到信号才继续后面的操作  
                         {
                             txt_Magess.Foreground = new SolidColorBrush(Colors.Green);
                             ShowMsg("The connection is successful!");
@@ -321,555 +322,7 @@ namespace Wpf_App
                         return;
                     }
                     string recvStr = Encoding.UTF8.GetString(recvBytes, 0, bytes);
-                    #region  数据1&&9&&10
-                    // Byte 1 selects the frame type, and every branch below reads fixed offsets
-                    // after it. 0xCA carries the full state: scene, count, input and output level,
-                    // XinDao, XinDaoMk, and six flags in bytes 8 to 13.
-                    if (recvBytes[1] == 0xCA)
-                    {
-                        Main_Index.m_Model.Meet_ID = recvBytes[2];//场景
-                        Main_Index.m_Model.Num_ID = recvBytes[3];//人数
-                        Main_Index.m_Model.Shuru = recvBytes[4];
-                        Main_Index.m_Model.Shuchu = recvBytes[5];
-                        // Levels are stored raw and also scaled by 5: a raw 12 gives YinA = 60.
-                        Main_Index.m_Model.YinA = recvBytes[4] * 5;
-                        Main_Index.m_Model.YinB = recvBytes[5] * 5;
-                        Main_Index.m_Model.XinDao = recvBytes[6];
-                        Main_Index.m_Model.XinDaoMk = recvBytes[7];
-                        // For each flag byte, 0 maps to "Enable" and any other value maps to
-                        // "Disable".
-                        if (recvBytes[8] == 0)
-                        {
-                            Main_Index.listImage.ImageIntA = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntA = "Disable";
-                        }
-                        if (recvBytes[9] == 0)
-                        {
-                            Main_Index.listImage.ImageIntB = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntB = "Disable";
-                        }
-                        if (recvBytes[10] == 0)
-                        {
-                            Main_Index.listImage.ImageIntC = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntC = "Disable";
-                        }
-                        if (recvBytes[11] == 0)
-                        {
-                            Main_Index.listImage.ImageIntD = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntD = "Disable";
-                        }
-                        if (recvBytes[12] == 0)
-                        {
-                            Main_Index.listImage.ImageIntE = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntE = "Disable";
-                        }
-                        if (recvBytes[13] == 0)
-                        {
-                            Main_Index.listImage.ImageIntF = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntF = "Disable";
-                        }
-
-                        // Only a 0xCA frame sets this.
-                        Main_Index._IsThread = true;
-                    }
-
-                    #endregion
-                    #region 数据2
-                    // Camera fields Sxjtype_ID, Sxj_ID and Sxj_btl arrive in bytes 2 to 4.
-                    if (recvBytes[1] == 0xCB)
-                    {
-                        Main_Index.m_Model.Sxjtype_ID = recvBytes[2];
-                        Main_Index.m_Model.Sxj_ID = recvBytes[3];
-                        Main_Index.m_Model.Sxj_btl = recvBytes[4];
-
-                    }
-                    #endregion
-                    #region 数据C1--104AT指令
-                    if (recvBytes[1] == 0xC1)
-                    {
-                        Main_Index.m_Model.Meet_ID = recvBytes[2];//场景
-                        Main_Index.m_Model.Num_ID = recvBytes[3];//人数
-
-                    }
-                    if (recvBytes.Length == 10)
-                    {
-                        if (recvBytes[6] == 0xC1)
-                        {
-                            Main_Index.m_Model.Meet_ID = recvBytes[7];//场景
-                            Main_Index.m_Model.Num_ID = recvBytes[8];//人数
-                        }
-                    }
-                    #endregion
-                    #region 数据C2
-                    // When byte 2 is 1, the input side is updated. Any other value updates the
-                    // output side, with the same ×5 scaling.
-                    if (recvBytes[1] == 0xC2)
-                    {
-                        if (recvBytes[2] == 0x01)
-                        {
-
-                            Main_Index.m_Model.Shuru = recvBytes[3];
-                            Main_Index.m_Model.YinA = recvBytes[3] * 5;
-                        }
-                        else
-                        {
-                            Main_Index.m_Model.Shuchu = recvBytes[3];
-                            Main_Index.m_Model.YinB = recvBytes[3]*5;
-                        }
-
-
-
-                    }
-                    #endregion
-                    #region 数据C3
-
-                    // Byte 2 selects which camera field byte 3 replaces. Values other than 3, 4
-                    // and 5 change nothing.
-                    if (recvBytes[1] == 0xC3)
-                    {
-                        if (recvBytes[2] == 0x03)
-                        {
-                            Main_Index.m_Model.Sxj_ID = recvBytes[3];
-
-                        }
-                        if (recvBytes[2] == 0x04)
-                        {
-                            Main_Index.m_Model.Sxjtype_ID = recvBytes[3];
-                        }
-                        if (recvBytes[2] == 0x05)
-                        {
-                            Main_Index.m_Model.Sxj_btl = recvBytes[3];
-                        }
-                    }
-                    #endregion
-
-                    #region 数据C5---前台消息通知
-                    // Codes come in bands of ten per high nibble. Requests run from 0x10–0x19
-                    // (coffee) and 0x20–0x29 (tea) up to 0x50–0x59 (waiter), and 0x60–0xA9 hold
-                    // the matching cancels. MK equals the high nibble: 0x23 (35) gives tea with MK
-                    // 2, and 0x73 gives its cancel with MK 7.
-                    if (recvBytes[1] == 0xC5)
-                    {
-                        Info info = new Info();
-                        Main_Index.TmpA = 1;
-                        // A code outside the bands leaves Content and MK unassigned here, and the
-                        // item still goes to GetListinfoNew.
-                        switch (recvBytes[2])
-                        {
-                            case 16:
-                            case 17:
-                            case 18:
-                            case 19:
-                            case 20:
-                            case 21:
-                            case 22:
-                            case 23:
-                            case 24:
-                            case 25:
-                                info.Content = "Apply for coffee";
-                                info.MK = 1;
-                                break;
-                            case 32:
-                            case 33:
-                            case 34:
-                            case 35:
-                            case 36:
-                            case 37:
-                            case 38:
-                            case 39:
-                            case 40:
-                            case 41:
-                                info.Content = "Apply for tea";
-                                info.MK = 2;
-                                break;
-                            case 48:
-                            case 49:
-                            case 50:
-                            case 51:
-                            case 52:
-                            case 53:
-                            case 54:
-                            case 55:
-                            case 56:
-                            case 57:
-                                info.Content = "Apply for paper";
-                                info.MK = 3;
-                                break;
-                            case 64:
-                            case 65:
-                            case 66:
-                            case 67:
-                            case 68:
-                            case 69:
-                            case 70:
-                            case 71:
-                            case 72:
-                            case 73:
-                                info.Content = "Apply for pen";
-                                info.MK = 4;
-                                break;
-                            case 80:
-                            case 81:
-                            case 82:
-                            case 83:
-                            case 84:
-                            case 85:
-                            case 86:
-                            case 87:
-                            case 88:
-                            case 89:
-                                info.Content = "Apply for waiter";
-                                info.MK = 5;
-                                break;
-
-
-                            case 96:
-                            case 97:
-                            case 98:
-                            case 99:
-                            case 100:
-                            case 101:
-                            case 102:
-                            case 103:
-                            case 104:
-                            case 105:
-                                info.Content = "Cancel for coffee";
-                                info.MK = 6;
-                                break;
-                            case 112:
-                            case 113:
-                            case 114:
-                            case 115:
-                            case 116:
-                            case 117:
-                            case 118:
-                            case 119:
-                            case 120:
-                            case 121:
-                                info.Content = "Cancel for tea";
-                                info.MK = 7;
-                                break;
-                            case 128:
-                            case 129:
-                            case 130:
-                            case 131:
-                            case 132:
-                            case 133:
-                            case 134:
-                            case 135:
-                            case 136:
-                            case 137:
-                                info.Content = "Cancel for paper";
-                                info.MK = 8;
-                                break;
-                            case 144:
-                            case 145:
-                            case 146:
-                            case 147:
-                            case 148:
-                            case 149:
-                            case 150:
-                            case 151:
-                            case 152:
-                            case 153:
-                                info.Content = "Cancel for pen";
-                                info.MK = 9;
-                                break;
-                            case 160:
-                            case 161:
-                            case 162:
-                            case 163:
-                            case 164:
-                            case 165:
-                            case 166:
-                            case 167:
-                            case 168:
-                            case 169:
-                                info.Content = "Cancel for waiter";
-                                info.MK = 10;
-                                break;
-                        }
-
-                        info.Time = DateTime.Now;
-                        // Byte 3 is the ID that a later cancel must match.
-                        info.ID = (int)recvBytes[3];
-                        info.StrTime = info.Time.ToString("MM-dd hh:mm");
-                        // Adds a request, or removes the request its cancel names. The returned
-                        // list is Main_Index.listInfo itself.
-                        List<Info> AddData = GetListinfoNew(info);
-                        Thread.Sleep(10);
-                        Main_Index.timer.Start();
-                        if (Main_Index.m_Model.MenuId != 3)
-                        {
-                            Main_Index.timerss.Start();
-                        }
-                    }
-
-                    #endregion
-
-                    // Runs after every frame, whatever its type, using the last stored Meet_ID.
-                    // Scene n in 0–4 sets only Ms(n+1), to the value n+1. Any other value leaves
-                    // Ms1–Ms5 unchanged.
-                    switch (Main_Index.m_Model.Meet_ID)
-                    {
-                        #region 场景
-                        case 0:
-                            Main_Index.m_Model.Ms1 = 1;
-                            Main_Index.m_Model.Ms2 = 0;
-                            Main_Index.m_Model.Ms3 = 0;
-                            Main_Index.m_Model.Ms4 = 0;
-                            Main_Index.m_Model.Ms5 = 0;
-                            break;
-                        case 1:
-                            Main_Index.m_Model.Ms1 = 0;
-                            Main_Index.m_Model.Ms2 = 2;
-                            Main_Index.m_Model.Ms3 = 0;
-                            Main_Index.m_Model.Ms4 = 0;
-                            Main_Index.m_Model.Ms5 = 0;
-                            break;
-                        case 2:
-                            Main_Index.m_Model.Ms1 = 0;
-                            Main_Index.m_Model.Ms2 = 0;
-                            Main_Index.m_Model.Ms3 = 3;
-                            Main_Index.m_Model.Ms4 = 0;
-                            Main_Index.m_Model.Ms5 = 0;
-                            break;
-                        case 3:
-                            Main_Index.m_Model.Ms1 = 0;
-                            Main_Index.m_Model.Ms2 = 0;
-                            Main_Index.m_Model.Ms3 = 0;
-                            Main_Index.m_Model.Ms4 = 4;
-                            Main_Index.m_Model.Ms5 = 0;
-                            break;
-                        case 4:
-                            Main_Index.m_Model.Ms1 = 0;
-                            Main_Index.m_Model.Ms2 = 0;
-                            Main_Index.m_Model.Ms3 = 0;
-                            Main_Index.m_Model.Ms4 = 0;
-                            Main_Index.m_Model.Ms5 = 5;
-                            break;
-                        #endregion
-                        #region 人数
-                    }
-                    // Count n in 1–8 sets only Rs(n), to the value n. A count of 0 or above 8
-                    // leaves Rs1–Rs8 unchanged.
-                    switch (Main_Index.m_Model.Num_ID)
-                    {
-                        case 1:
-                            Main_Index.m_Model.Rs1 = 1;
-                            Main_Index.m_Model.Rs2 = 0;
-                            Main_Index.m_Model.Rs3 = 0;
-                            Main_Index.m_Model.Rs4 = 0;
-                            Main_Index.m_Model.Rs5 = 0;
-                            Main_Index.m_Model.Rs6 = 0;
-                            Main_Index.m_Model.Rs7 = 0;
-                            Main_Index.m_Model.Rs8 = 0;
-                            break;
-                        case 2:
-                            Main_Index.m_Model.Rs1 = 0;
-                            Main_Index.m_Model.Rs2 = 2;
-                            Main_Index.m_Model.Rs3 = 0;
-                            Main_Index.m_Model.Rs4 = 0;
-                            Main_Index.m_Model.Rs5 = 0;
-                            Main_Index.m_Model.Rs6 = 0;
-                            Main_Index.m_Model.Rs7 = 0;
-                            Main_Index.m_Model.Rs8 = 0;
-                            break;
-                        case 3:
-                            Main_Index.m_Model.Rs1 = 0;
-                            Main_Index.m_Model.Rs2 = 0;
-                            Main_Index.m_Model.Rs3 = 3;
-                            Main_Index.m_Model.Rs4 = 0;
-                            Main_Index.m_Model.Rs5 = 0;
-                            Main_Index.m_Model.Rs6 = 0;
-                            Main_Index.m_Model.Rs7 = 0;
-                            Main_Index.m_Model.Rs8 = 0;
-                            break;
-                        case 4:
-                            Main_Index.m_Model.Rs1 = 0;
-                            Main_Index.m_Model.Rs2 = 0;
-                            Main_Index.m_Model.Rs3 = 0;
-                            Main_Index.m_Model.Rs4 = 4;
-                            Main_Index.m_Model.Rs5 = 0;
-                            Main_Index.m_Model.Rs6 = 0;
-                            Main_Index.m_Model.Rs7 = 0;
-                            Main_Index.m_Model.Rs8 = 0;
-                            break;
-                        case 5:
-                            Main_Index.m_Model.Rs1 = 0;
-                            Main_Index.m_Model.Rs2 = 0;
-                            Main_Index.m_Model.Rs3 = 0;
-                            Main_Index.m_Model.Rs4 = 0;
-                            Main_Index.m_Model.Rs5 = 5;
-                            Main_Index.m_Model.Rs6 = 0;
-                            Main_Index.m_Model.Rs7 = 0;
-                            Main_Index.m_Model.Rs8 = 0;
-                            break;
-                        case 6:
-                            Main_Index.m_Model.Rs1 = 0;
-                            Main_Index.m_Model.Rs2 = 0;
-                            Main_Index.m_Model.Rs3 = 0;
-                            Main_Index.m_Model.Rs4 = 0;
-                            Main_Index.m_Model.Rs5 = 0;
-                            Main_Index.m_Model.Rs6 = 6;
-                            Main_Index.m_Model.Rs7 = 0;
-                            Main_Index.m_Model.Rs8 = 0;
-                            break;
-                        case 7:
-                            Main_Index.m_Model.Rs1 = 0;
-                            Main_Index.m_Model.Rs2 = 0;
-                            Main_Index.m_Model.Rs3 = 0;
-                            Main_Index.m_Model.Rs4 = 0;
-                            Main_Index.m_Model.Rs5 = 0;
-                            Main_Index.m_Model.Rs6 = 0;
-                            Main_Index.m_Model.Rs7 = 7;
-                            Main_Index.m_Model.Rs8 = 0;
-                            break;
-                        case 8:
-                            Main_Index.m_Model.Rs1 = 0;
-                            Main_Index.m_Model.Rs2 = 0;
-                            Main_Index.m_Model.Rs3 = 0;
-                            Main_Index.m_Model.Rs4 = 0;
-                            Main_Index.m_Model.Rs5 = 0;
-                            Main_Index.m_Model.Rs6 = 0;
-                            Main_Index.m_Model.Rs7 = 0;
-                            Main_Index.m_Model.Rs8 = 8;
-                            break;
-                            #endregion
-                    }
-
-                    // 0xCC carries XinDao, XinDaoMk and the same six flags as 0xCA, shifted to
-                    // bytes 4 to 9.
-                    if (recvBytes[1] == 0xCC)
-                    {
-                        Main_Index.m_Model.XinDao = recvBytes[2];
-                        Main_Index.m_Model.XinDaoMk = recvBytes[3];
-                        if (recvBytes[4] == 0)
-                        {
-                            Main_Index.listImage.ImageIntA = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntA = "Disable";
-                        }
-                        if (recvBytes[5] == 0)
-                        {
-                            Main_Index.listImage.ImageIntB = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntB = "Disable";
-                        }
-                        if (recvBytes[6] == 0)
-                        {
-                            Main_Index.listImage.ImageIntC = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntC = "Disable";
-                        }
-                        if (recvBytes[7] == 0)
-                        {
-                            Main_Index.listImage.ImageIntD = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntD = "Disable";
-                        }
-                        if (recvBytes[8] == 0)
-                        {
-                            Main_Index.listImage.ImageIntE = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntE = "Disable";
-                        }
-                        if (recvBytes[9] == 0)
-                        {
-                            Main_Index.listImage.ImageIntF = "Enable";
-                        }
-                        else
-                        {
-                            Main_Index.listImage.ImageIntF = "Disable";
-                        }
-                    }
-                    // Byte 2 is a sub-command: 1 sets XinDao, 2 sets XinDaoMk and 3 changes one
-                    // flag.
-                    if(recvBytes[1]==0xC9)
-                    {
-                        switch (recvBytes[2])
-                        {
-                            case 0x01:
-                                Main_Index.m_Model.XinDao = recvBytes[3];
-                                break;
-                            case 0x02:
-                                Main_Index.m_Model.XinDaoMk = recvBytes[3];
-                                break;
-                            case 0x03:
-                                // The value picks both flag and state. Value / 2 selects flag A to
-                                // F; an even value enables it and an odd value disables it. For
-                                // example, 0x05 gives C disabled. Values above 0x0B change
-                                // nothing.
-                                switch (recvBytes[3])
-                                {
-                                    case 0x00:
-                                        Main_Index.listImage.ImageIntA = "Enable";
-                                        break;
-                                    case 0x01:
-                                        Main_Index.listImage.ImageIntA = "Disable";
-                                        break;
-                                    case 0x02:
-                                        Main_Index.listImage.ImageIntB = "Enable";
-                                        break;
-                                    case 0x03:
-                                        Main_Index.listImage.ImageIntB = "Disable";
-                                        break;
-                                    case 0x04:
-                                        Main_Index.listImage.ImageIntC = "Enable";
-                                        break;
-                                    case 0x05:
-                                        Main_Index.listImage.ImageIntC = "Disable";
-                                        break;
-                                    case 0x06:
-                                        Main_Index.listImage.ImageIntD = "Enable";
-                                        break;
-                                    case 0x07:
-                                        Main_Index.listImage.ImageIntD = "Disable";
-                                        break;
-                                    case 0x08:
-                                        Main_Index.listImage.ImageIntE = "Enable";
-                                        break;
-                                    case 0x09:
-                                        Main_Index.listImage.ImageIntE = "Disable";
-                                        break;
-                                    case 0x0A:
-                                        Main_Index.listImage.ImageIntF = "Enable";
-                                        break;
-                                    case 0x0B:
-                                        Main_Index.listImage.ImageIntF = "Disable";
-                                        break;
-                                }
-                                break;
-                        }
-                    }
+                    ParseMsg(recvBytes.Take(bytes).ToArray());
                 }
                 catch (Exception)
                 {
@@ -877,6 +330,563 @@ namespace Wpf_App
                 }
             }
         }//接收消息广播
+        /// <summary>
+        /// Reads one reply, as many bytes as came in one receive, into the shared model; the TCP
+        /// loop above and Main_Index's serial handler both call it.
+        /// </summary>
+        public static void ParseMsg(byte[] recvBytes)
+        {
+            #region  数据1&&9&&10
+            // Byte 1 selects the frame type, and every branch below reads fixed offsets
+            // after it. 0xCA carries the full state: scene, count, input and output level,
+            // XinDao, XinDaoMk, and six flags in bytes 8 to 13.
+            if (recvBytes[1] == 0xCA)
+            {
+                Main_Index.m_Model.Meet_ID = recvBytes[2];//场景
+                Main_Index.m_Model.Num_ID = recvBytes[3];//人数
+                Main_Index.m_Model.Shuru = recvBytes[4];
+                Main_Index.m_Model.Shuchu = recvBytes[5];
+                // Levels are stored raw and also scaled by 5: a raw 12 gives YinA = 60.
+                Main_Index.m_Model.YinA = recvBytes[4] * 5;
+                Main_Index.m_Model.YinB = recvBytes[5] * 5;
+                Main_Index.m_Model.XinDao = recvBytes[6];
+                Main_Index.m_Model.XinDaoMk = recvBytes[7];
+                // For each flag byte, 0 maps to "Enable" and any other value maps to
+                // "Disable".
+                if (recvBytes[8] == 0)
+                {
+                    Main_Index.listImage.ImageIntA = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntA = "Disable";
+                }
+                if (recvBytes[9] == 0)
+                {
+                    Main_Index.listImage.ImageIntB = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntB = "Disable";
+                }
+                if (recvBytes[10] == 0)
+                {
+                    Main_Index.listImage.ImageIntC = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntC = "Disable";
+                }
+                if (recvBytes[11] == 0)
+                {
+                    Main_Index.listImage.ImageIntD = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntD = "Disable";
+                }
+                if (recvBytes[12] == 0)
+                {
+                    Main_Index.listImage.ImageIntE = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntE = "Disable";
+                }
+                if (recvBytes[13] == 0)
+                {
+                    Main_Index.listImage.ImageIntF = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntF = "Disable";
+                }
+
+                // Only a 0xCA frame sets this.
+                Main_Index._IsThread = true;
+            }
+
+            #endregion
+            #region 数据2
+            // Camera fields Sxjtype_ID, Sxj_ID and Sxj_btl arrive in bytes 2 to 4.
+            if (recvBytes[1] == 0xCB)
+            {
+                Main_Index.m_Model.Sxjtype_ID = recvBytes[2];
+                Main_Index.m_Model.Sxj_ID = recvBytes[3];
+                Main_Index.m_Model.Sxj_btl = recvBytes[4];
+
+            }
+            #endregion
+            #region 数据C1--104AT指令
+            if (recvBytes[1] == 0xC1)
+            {
+                Main_Index.m_Model.Meet_ID = recvBytes[2];//场景
+                Main_Index.m_Model.Num_ID = recvBytes[3];//人数
+
+            }
+            if (recvBytes.Length == 10)
+            {
+                if (recvBytes[6] == 0xC1)
+                {
+                    Main_Index.m_Model.Meet_ID = recvBytes[7];//场景
+                    Main_Index.m_Model.Num_ID = recvBytes[8];//人数
+                }
+            }
+            #endregion
+            #region 数据C2
+            // When byte 2 is 1, the input side is updated. Any other value updates the
+            // output side, with the same ×5 scaling.
+            if (recvBytes[1] == 0xC2)
+            {
+                if (recvBytes[2] == 0x01)
+                {
+
+                    Main_Index.m_Model.Shuru = recvBytes[3];
+                    Main_Index.m_Model.YinA = recvBytes[3] * 5;
+                }
+                else
+                {
+                    Main_Index.m_Model.Shuchu = recvBytes[3];
+                    Main_Index.m_Model.YinB = recvBytes[3]*5;
+                }
+
+
+
+            }
+            #endregion
+            #region 数据C3
+
+            // Byte 2 selects which camera field byte 3 replaces. Values other than 3, 4
+            // and 5 change nothing.
+            if (recvBytes[1] == 0xC3)
+            {
+                if (recvBytes[2] == 0x03)
+                {
+                    Main_Index.m_Model.Sxj_ID = recvBytes[3];
+
+                }
+                if (recvBytes[2] == 0x04)
+                {
+                    Main_Index.m_Model.Sxjtype_ID = recvBytes[3];
+                }
+                if (recvBytes[2] == 0x05)
+                {
+                    Main_Index.m_Model.Sxj_btl = recvBytes[3];
+                }
+            }
+            #endregion
+
+            #region 数据C5---前台消息通知
+            // Codes come in bands of ten per high nibble. Requests run from 0x10–0x19
+            // (coffee) and 0x20–0x29 (tea) up to 0x50–0x59 (waiter), and 0x60–0xA9 hold
+            // the matching cancels. MK equals the high nibble: 0x23 (35) gives tea with MK
+            // 2, and 0x73 gives its cancel with MK 7.
+            if (recvBytes[1] == 0xC5)
+            {
+                Info info = new Info();
+                Main_Index.TmpA = 1;
+                // A code outside the bands leaves Content and MK unassigned here, and the
+                // item still goes to GetListinfoNew.
+                switch (recvBytes[2])
+                {
+                    case 16:
+                    case 17:
+                    case 18:
+                    case 19:
+                    case 20:
+                    case 21:
+                    case 22:
+                    case 23:
+                    case 24:
+                    case 25:
+                        info.Content = "Apply for coffee";
+                        info.MK = 1;
+                        break;
+                    case 32:
+                    case 33:
+                    case 34:
+                    case 35:
+                    case 36:
+                    case 37:
+                    case 38:
+                    case 39:
+                    case 40:
+                    case 41:
+                        info.Content = "Apply for tea";
+                        info.MK = 2;
+                        break;
+                    case 48:
+                    case 49:
+                    case 50:
+                    case 51:
+                    case 52:
+                    case 53:
+                    case 54:
+                    case 55:
+                    case 56:
+                    case 57:
+                        info.Content = "Apply for paper";
+                        info.MK = 3;
+                        break;
+                    case 64:
+                    case 65:
+                    case 66:
+                    case 67:
+                    case 68:
+                    case 69:
+                    case 70:
+                    case 71:
+                    case 72:
+                    case 73:
+                        info.Content = "Apply for pen";
+                        info.MK = 4;
+                        break;
+                    case 80:
+                    case 81:
+                    case 82:
+                    case 83:
+                    case 84:
+                    case 85:
+                    case 86:
+                    case 87:
+                    case 88:
+                    case 89:
+                        info.Content = "Apply for waiter";
+                        info.MK = 5;
+                        break;
+
+
+                    case 96:
+                    case 97:
+                    case 98:
+                    case 99:
+                    case 100:
+                    case 101:
+                    case 102:
+                    case 103:
+                    case 104:
+                    case 105:
+                        info.Content = "Cancel for coffee";
+                        info.MK = 6;
+                        break;
+                    case 112:
+                    case 113:
+                    case 114:
+                    case 115:
+                    case 116:
+                    case 117:
+                    case 118:
+                    case 119:
+                    case 120:
+                    case 121:
+                        info.Content = "Cancel for tea";
+                        info.MK = 7;
+                        break;
+                    case 128:
+                    case 129:
+                    case 130:
+                    case 131:
+                    case 132:
+                    case 133:
+                    case 134:
+                    case 135:
+                    case 136:
+                    case 137:
+                        info.Content = "Cancel for paper";
+                        info.MK = 8;
+                        break;
+                    case 144:
+                    case 145:
+                    case 146:
+                    case 147:
+                    case 148:
+                    case 149:
+                    case 150:
+                    case 151:
+                    case 152:
+                    case 153:
+                        info.Content = "Cancel for pen";
+                        info.MK = 9;
+                        break;
+                    case 160:
+                    case 161:
+                    case 162:
+                    case 163:
+                    case 164:
+                    case 165:
+                    case 166:
+                    case 167:
+                    case 168:
+                    case 169:
+                        info.Content = "Cancel for waiter";
+                        info.MK = 10;
+                        break;
+                }
+
+                info.Time = DateTime.Now;
+                // Byte 3 is the ID that a later cancel must match.
+                info.ID = (int)recvBytes[3];
+                info.StrTime = info.Time.ToString("MM-dd hh:mm");
+                // Adds a request, or removes the request its cancel names. The returned
+                // list is Main_Index.listInfo itself.
+                List<Info> AddData = GetListinfoNew(info);
+                Log.Record(info.Content + "  ID:" + info.ID);
+                Thread.Sleep(10);
+                Main_Index.timer.Start();
+                if (Main_Index.m_Model.MenuId != 3)
+                {
+                    Main_Index.timerss.Start();
+                }
+            }
+
+            #endregion
+
+            // Runs after every frame, whatever its type, using the last stored Meet_ID.
+            // Scene n in 0–4 sets only Ms(n+1), to the value n+1. Any other value leaves
+            // Ms1–Ms5 unchanged.
+            switch (Main_Index.m_Model.Meet_ID)
+            {
+                #region 场景
+                case 0:
+                    Main_Index.m_Model.Ms1 = 1;
+                    Main_Index.m_Model.Ms2 = 0;
+                    Main_Index.m_Model.Ms3 = 0;
+                    Main_Index.m_Model.Ms4 = 0;
+                    Main_Index.m_Model.Ms5 = 0;
+                    break;
+                case 1:
+                    Main_Index.m_Model.Ms1 = 0;
+                    Main_Index.m_Model.Ms2 = 2;
+                    Main_Index.m_Model.Ms3 = 0;
+                    Main_Index.m_Model.Ms4 = 0;
+                    Main_Index.m_Model.Ms5 = 0;
+                    break;
+                case 2:
+                    Main_Index.m_Model.Ms1 = 0;
+                    Main_Index.m_Model.Ms2 = 0;
+                    Main_Index.m_Model.Ms3 = 3;
+                    Main_Index.m_Model.Ms4 = 0;
+                    Main_Index.m_Model.Ms5 = 0;
+                    break;
+                case 3:
+                    Main_Index.m_Model.Ms1 = 0;
+                    Main_Index.m_Model.Ms2 = 0;
+                    Main_Index.m_Model.Ms3 = 0;
+                    Main_Index.m_Model.Ms4 = 4;
+                    Main_Index.m_Model.Ms5 = 0;
+                    break;
+                case 4:
+                    Main_Index.m_Model.Ms1 = 0;
+                    Main_Index.m_Model.Ms2 = 0;
+                    Main_Index.m_Model.Ms3 = 0;
+                    Main_Index.m_Model.Ms4 = 0;
+                    Main_Index.m_Model.Ms5 = 5;
+                    break;
+                #endregion
+                #region 人数
+            }
+            // Count n in 1–8 sets only Rs(n), to the value n. A count of 0 or above 8
+            // leaves Rs1–Rs8 unchanged.
+            switch (Main_Index.m_Model.Num_ID)
+            {
+                case 1:
+                    Main_Index.m_Model.Rs1 = 1;
+                    Main_Index.m_Model.Rs2 = 0;
+                    Main_Index.m_Model.Rs3 = 0;
+                    Main_Index.m_Model.Rs4 = 0;
+                    Main_Index.m_Model.Rs5 = 0;
+                    Main_Index.m_Model.Rs6 = 0;
+                    Main_Index.m_Model.Rs7 = 0;
+                    Main_Index.m_Model.Rs8 = 0;
+                    break;
+                case 2:
+                    Main_Index.m_Model.Rs1 = 0;
+                    Main_Index.m_Model.Rs2 = 2;
+                    Main_Index.m_Model.Rs3 = 0;
+                    Main_Index.m_Model.Rs4 = 0;
+                    Main_Index.m_Model.Rs5 = 0;
+                    Main_Index.m_Model.Rs6 = 0;
+                    Main_Index.m_Model.Rs7 = 0;
+                    Main_Index.m_Model.Rs8 = 0;
+                    break;
+                case 3:
+                    Main_Index.m_Model.Rs1 = 0;
+                    Main_Index.m_Model.Rs2 = 0;
+                    Main_Index.m_Model.Rs3 = 3;
+                    Main_Index.m_Model.Rs4 = 0;
+                    Main_Index.m_Model.Rs5 = 0;
+                    Main_Index.m_Model.Rs6 = 0;
+                    Main_Index.m_Model.Rs7 = 0;
+                    Main_Index.m_Model.Rs8 = 0;
+                    break;
+                case 4:
+                    Main_Index.m_Model.Rs1 = 0;
+                    Main_Index.m_Model.Rs2 = 0;
+                    Main_Index.m_Model.Rs3 = 0;
+                    Main_Index.m_Model.Rs4 = 4;
+                    Main_Index.m_Model.Rs5 = 0;
+                    Main_Index.m_Model.Rs6 = 0;
+                    Main_Index.m_Model.Rs7 = 0;
+                    Main_Index.m_Model.Rs8 = 0;
+                    break;
+                case 5:
+                    Main_Index.m_Model.Rs1 = 0;
+                    Main_Index.m_Model.Rs2 = 0;
+                    Main_Index.m_Model.Rs3 = 0;
+                    Main_Index.m_Model.Rs4 = 0;
+                    Main_Index.m_Model.Rs5 = 5;
+                    Main_Index.m_Model.Rs6 = 0;
+                    Main_Index.m_Model.Rs7 = 0;
+                    Main_Index.m_Model.Rs8 = 0;
+                    break;
+                case 6:
+                    Main_Index.m_Model.Rs1 = 0;
+                    Main_Index.m_Model.Rs2 = 0;
+                    Main_Index.m_Model.Rs3 = 0;
+                    Main_Index.m_Model.Rs4 = 0;
+                    Main_Index.m_Model.Rs5 = 0;
+                    Main_Index.m_Model.Rs6 = 6;
+                    Main_Index.m_Model.Rs7 = 0;
+                    Main_Index.m_Model.Rs8 = 0;
+                    break;
+                case 7:
+                    Main_Index.m_Model.Rs1 = 0;
+                    Main_Index.m_Model.Rs2 = 0;
+                    Main_Index.m_Model.Rs3 = 0;
+                    Main_Index.m_Model.Rs4 = 0;
+                    Main_Index.m_Model.Rs5 = 0;
+                    Main_Index.m_Model.Rs6 = 0;
+                    Main_Index.m_Model.Rs7 = 7;
+                    Main_Index.m_Model.Rs8 = 0;
+                    break;
+                case 8:
+                    Main_Index.m_Model.Rs1 = 0;
+                    Main_Index.m_Model.Rs2 = 0;
+                    Main_Index.m_Model.Rs3 = 0;
+                    Main_Index.m_Model.Rs4 = 0;
+                    Main_Index.m_Model.Rs5 = 0;
+                    Main_Index.m_Model.Rs6 = 0;
+                    Main_Index.m_Model.Rs7 = 0;
+                    Main_Index.m_Model.Rs8 = 8;
+                    break;
+                    #endregion
+            }
+
+            // 0xCC carries XinDao, XinDaoMk and the same six flags as 0xCA, shifted to
+            // bytes 4 to 9.
+            if (recvBytes[1] == 0xCC)
+            {
+                Main_Index.m_Model.XinDao = recvBytes[2];
+                Main_Index.m_Model.XinDaoMk = recvBytes[3];
+                if (recvBytes[4] == 0)
+                {
+                    Main_Index.listImage.ImageIntA = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntA = "Disable";
+                }
+                if (recvBytes[5] == 0)
+                {
+                    Main_Index.listImage.ImageIntB = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntB = "Disable";
+                }
+                if (recvBytes[6] == 0)
+                {
+                    Main_Index.listImage.ImageIntC = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntC = "Disable";
+                }
+                if (recvBytes[7] == 0)
+                {
+                    Main_Index.listImage.ImageIntD = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntD = "Disable";
+                }
+                if (recvBytes[8] == 0)
+                {
+                    Main_Index.listImage.ImageIntE = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntE = "Disable";
+                }
+                if (recvBytes[9] == 0)
+                {
+                    Main_Index.listImage.ImageIntF = "Enable";
+                }
+                else
+                {
+                    Main_Index.listImage.ImageIntF = "Disable";
+                }
+            }
+            // Byte 2 is a sub-command: 1 sets XinDao, 2 sets XinDaoMk and 3 changes one
+            // flag.
+            if(recvBytes[1]==0xC9)
+            {
+                switch (recvBytes[2])
+                {
+                    case 0x01:
+                        Main_Index.m_Model.XinDao = recvBytes[3];
+                        break;
+                    case 0x02:
+                        Main_Index.m_Model.XinDaoMk = recvBytes[3];
+                        break;
+                    case 0x03:
+                        // The value picks both flag and state. Value / 2 selects flag A to
+                        // F; an even value enables it and an odd value disables it. For
+                        // example, 0x05 gives C disabled. Values above 0x0B change
+                        // nothing.
+                        switch (recvBytes[3])
+                        {
+                            case 0x00:
+                                Main_Index.listImage.ImageIntA = "Enable";
+                                break;
+                            case 0x01:
+                                Main_Index.listImage.ImageIntA = "Disable";
+                                break;
+                            case 0x02:
+                                Main_Index.listImage.ImageIntB = "Enable";
+                                break;
+                            case 0x03:
+                                Main_Index.listImage.ImageIntB = "Disable";
+                                break;
+                            case 0x04:
+                                Main_Index.listImage.ImageIntC = "Enable";
+                                break;
+                            case 0x05:
+                                Main_Index.listImage.ImageIntC = "Disable";
+                                break;
+                            case 0x06:
+                                Main_Index.listImage.ImageIntD = "Enable";
+                                break;
+                            case 0x07:
+                                Main_Index.listImage.ImageIntD = "Disable";
+                                break;
+                            case 0x08:
+                                Main_Index.listImage.ImageIntE = "Enable";
+                                break;
+                            case 0x09:
+                                Main_Index.listImage.ImageIntE = "Disable";
+                                break;
+                            case 0x0A:
+                                Main_Index.listImage.ImageIntF = "Enable";
+                                break;
+                            case 0x0B:
+                                Main_Index.listImage.ImageIntF = "Disable";
+                                break;
+                        }
+                        break;
+                }
+            }
+        }
         #endregion
         #region 数据处理
 
@@ -908,7 +918,7 @@ namespace Wpf_App
         /// (MK 6–10) are never stored; each removes the first entry with the same ID and MK minus
         /// 5. On an empty list the item is inserted whatever its MK.
         /// </summary>
-        private List<Info> GetListinfoNew(Info item)
+        private static List<Info> GetListinfoNew(Info item)
         {
             if (Main_Index.listInfo.Count > 0)
             {

@@ -258,7 +258,7 @@ namespace Wpf_App
 
         private void comboBox6_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            W_load.m_Model.IsOpen = comboBox6.SelectedIndex;
+            W_load.m_Model.IsOpen = comboBox6.SelectedIndex == 1;
             switch (comboBox6.SelectedIndex)
             {
                 case 0:

@@ -297,7 +297,7 @@ namespace Wpf_App
         private void comboBox6_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
              // Index 0 is off and 1 is on, matching the item order in comboBox6.
-             W_load.m_Model.IsOpen = comboBox6.SelectedIndex;
+             W_load.m_Model.IsOpen = comboBox6.SelectedIndex == 1;
              switch (comboBox6.SelectedIndex)
              {
                  case 0:

@@ -28,7 +28,7 @@ namespace Wpf_App
            Sxj_ID = 1,
            Meet_ID = -1,
            Id_Mode_1 = -1,
-           IsOpen = 1,
+           IsOpen = true,
            Num_ID=0,
            Sxjtype_ID=0
        };
