@@ -339,7 +339,7 @@ namespace Wpf_App
             else
             {
                 strTmp = Main_Index.m_Model.ImgStr;
-                image1.Source = new BitmapImage(new Uri(Main_Index.m_Model.ImgStr, UriKind.Relative));
+                image1.Source = new BitmapImage(new Uri(Main_Index.m_Model.ImgStr, UriKind.RelativeOrAbsolute));
             }
 
 
