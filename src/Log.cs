@@ -34,11 +34,13 @@ namespace Wpf_App
             try
             {
                 FileInfo LogFile = new FileInfo(LogPath);//根据路径创建文件
-                StreamWriter sw = null;
-                sw = LogFile.AppendText();
-                sw.WriteLine(DateTime.Now.ToString() + "：" + "  " + Input);//输入内容
-                sw.Flush();//清空缓冲区
-                sw.Close();//关闭流
+                // using closes the file even when the write fails.
+                using (StreamWriter sw = LogFile.AppendText())
+                {
+                    sw.WriteLine(DateTime.Now.ToString() + "：" + "  " + Input);//输入内容
+                    sw.Flush();//清空缓冲区
+                    sw.Close();//关闭流
+                }
             }
             catch
             {

@@ -145,7 +145,17 @@ namespace Wpf_App
                     // before renaming and opened again after.
                     Main_Index._sc.Close();
                     Main_Index._sc.PortName = com_Com.SelectedValue.ToString();
-                    Main_Index._sc.Open();
+                    // A port that is in use or unplugged fails to open; the reason is shown.
+                    try
+                    {
+                        Main_Index._sc.Open();
+                    }
+                    catch (Exception ex)
+                    {
+                        txt_Magess.Foreground = new SolidColorBrush(Colors.Red);
+                        ShowMsg(ex.Message);
+                        return;
+                    }
                     Sending.Send("查A", Main_Index._sc);
                     // This 200 ms sleep is the whole window for the link flag to become true, and
                     // it blocks the UI thread for that time.
@@ -173,8 +183,8 @@ namespace Wpf_App
         #region  IP连接按钮
         private  void btn_2_Click(object sender, RoutedEventArgs e)
         {
-            string ip = txt_ip.Text;
-            if (!isIp(ip.Trim()))
+            string ip = txt_ip.Text.Trim();
+            if (!isIp(ip))
             {
                 txt_Magess.Foreground = new SolidColorBrush(Colors.Red);
                 txt_Magess.Text = "The IP error!";
@@ -231,6 +241,9 @@ namespace Wpf_App
                         else
                         {
                             txt_Magess.Foreground = new SolidColorBrush(Colors.Red);
+                            // The failed or still pending attempt is closed, so a retry leaves
+                            // no socket behind.
+                            Main_Index._client.Close();
                             // Thrown into the catch below so the timeout text appears in the
                             // status line. Any exception from Save_IP ends up there too.
                             throw new TimeoutException("Connection timeout.Connection failed!");
@@ -258,17 +271,25 @@ namespace Wpf_App
             Main_Index.TimeoutObject.Reset();
             Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             socket.BeginConnect(remoteEndPoint, new AsyncCallback(CallBackMethod), socket);
-            if (!Main_Index.TimeoutObject.WaitOne(timeoutMSec, false))
+            if (!Main_Index.TimeoutObject.WaitOne(timeoutMSec, false) || !socket.Connected)
             {
                 throw new TimeoutException("Connection timeout.Connection failed!");
             }
         }
         /// <summary>
-        /// Runs on a thread-pool thread when the connect attempt completes. Its only job is to
-        /// release the wait in the caller.
+        /// Runs on a thread-pool thread when the connect attempt completes. It ends the attempt,
+        /// which leaves the socket unconnected when the host refused or reset it, and releases
+        /// the wait in the caller.
         /// </summary>
         private void CallBackMethod(IAsyncResult asyncresult)
         {
+            try
+            {
+                ((Socket)asyncresult.AsyncState).EndConnect(asyncresult);
+            }
+            catch (Exception)
+            {
+            }
             Main_Index.TimeoutObject.Set();
         }
         #endregion
@@ -626,7 +647,7 @@ namespace Wpf_App
                 info.Time = DateTime.Now;
                 // Byte 3 is the ID that a later cancel must match.
                 info.ID = (int)recvBytes[3];
-                info.StrTime = info.Time.ToString("MM-dd hh:mm");
+                info.StrTime = info.Time.ToString("MM-dd HH:mm");
                 // Adds a request, or removes the request its cancel names. The returned
                 // list is Main_Index.listInfo itself.
                 List<Info> AddData = GetListinfoNew(info);
@@ -916,7 +937,7 @@ namespace Wpf_App
         /// <summary>
         /// Requests (MK 1–5) and any other MK go in at index 0, so the newest comes first. Cancels
         /// (MK 6–10) are never stored; each removes the first entry with the same ID and MK minus
-        /// 5. On an empty list the item is inserted whatever its MK.
+        /// 5.
         /// </summary>
         private static List<Info> GetListinfoNew(Info item)
         {
@@ -967,7 +988,7 @@ namespace Wpf_App
 
                 }
             }
-            else Main_Index.listInfo.Insert(0, item);
+            else if (item.MK < 6) Main_Index.listInfo.Insert(0, item);
             return Main_Index.listInfo;
         }
         #endregion

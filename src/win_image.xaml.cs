@@ -30,11 +30,11 @@ namespace Wpf_App
 
         private void timer_Tick(object sender, EventArgs e)
         {
-            // A new Random per tick draws Meet_ID in 0..3 and Num_ID in 1..7, the upper bounds
+            // A new Random per tick draws Meet_ID in 0..4 and Num_ID in 1..8, the upper bounds
             // being exclusive.
             Random rdm = new Random();
-            Main_Index.m_Model.Meet_ID = rdm.Next(0, 4);
-            Main_Index.m_Model.Num_ID = rdm.Next(1, 8);
+            Main_Index.m_Model.Meet_ID = rdm.Next(0, 5);
+            Main_Index.m_Model.Num_ID = rdm.Next(1, 9);
 
             // In each case exactly one of the fields is set, to its own index, and the others are
             // cleared.
@@ -191,6 +191,7 @@ namespace Wpf_App
                     if (len > 307200)
                     {
                         MessageBox.Show("Beyond the maximum range, please choose again!", "The system prompt");
+                        reader.Close();
                         return;
                     }
                     List<byte> lisbyte = new List<byte>();
@@ -329,12 +330,11 @@ namespace Wpf_App
 
         private void init()
         {
-            // When no picture has been chosen yet, a placeholder resource is shown and stored as
-            // ImgStr, leaving strTmp empty so that Save still asks for a selection.
+            // When no picture has been chosen yet, a placeholder resource is shown and ImgStr and
+            // strTmp stay empty, so that Save still asks for a selection, this time and the next.
             if (string.IsNullOrEmpty(Main_Index.m_Model.ImgStr))
             {
-                Main_Index.m_Model.ImgStr = @"/image/no-photo.png";
-                image1.Source = new BitmapImage(new Uri(Main_Index.m_Model.ImgStr, UriKind.Relative));
+                image1.Source = new BitmapImage(new Uri(@"/image/no-photo.png", UriKind.Relative));
             }
             else
             {
@@ -419,8 +419,20 @@ namespace Wpf_App
                         return false;
                     }
                 } while (1024 == total);
-                // EOT (0x04) marks the end of the data blocks.
+                // EOT (0x04) marks the end of the data blocks. The receiver may NAK (0x15) the
+                // first EOT; the second is ACKed, and a 'C' asks for the closing packet.
                 Main_Index._sc.Write(new byte[] { 0x04 }, 0, 1);
+                int reply = Main_Index._sc.ReadByte();
+                if (reply == 0x15)
+                {
+                    Main_Index._sc.Write(new byte[] { 0x04 }, 0, 1);
+                    reply = Main_Index._sc.ReadByte();
+                }
+                if (reply != 0x06 || Main_Index._sc.ReadByte() != 0x43)
+                {
+                    MessageBox.Show("Not right response!", "The system prompt");
+                    return false;
+                }
                 // The closing packet is numbered 0 and its data is all zeros, an empty file name
                 // that ends the batch.
                 packetNuber = 0x00;

@@ -203,7 +203,7 @@ static class Program
     #region Y-Modem
     /// <summary>
     /// Asks for CRC mode with 'C', takes the name and length from packet 0, acknowledges each 1024-
-    /// byte packet, and after EOT the closing packet; then writes the file cut to its length.
+    /// byte packet, the repeated EOT and the closing packet; then writes the file cut to its length.
     /// </summary>
     static void ReceivePicture(Stream s)
     {
@@ -235,7 +235,21 @@ static class Program
             number++;
             Send(ACK);
         }
-        if (b != EOT || s.ReadByte() != STX || ReadPacket(s, 0) == null)
+        // The first EOT is NAKed and the second ACKed, as the Y-Modem receiver does; 'C' then asks
+        // for the closing packet.
+        if (b != EOT)
+        {
+            Send(NAK);
+            return;
+        }
+        Send(NAK);
+        if (s.ReadByte() != EOT)
+        {
+            Send(NAK);
+            return;
+        }
+        Send(ACK, CRC_MODE);
+        if (s.ReadByte() != STX || ReadPacket(s, 0) == null)
         {
             Send(NAK);
             return;
