@@ -251,8 +251,9 @@ namespace Wpf_App
 
         private void comboBox5_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // Stores the item's value (1..20), not its index.
-            W_load.m_Model.Id_Mode_1 =int.Parse( comboBox5.SelectedValue.ToString());
+            // Stores the index (0..19), as the receive handler in W_load does and as the connect
+            // button and loading select it again.
+            W_load.m_Model.Id_Mode_1 = comboBox5.SelectedIndex;
             Sending.Send("通道");
         }
 
@@ -329,7 +330,14 @@ namespace Wpf_App
 
         private void button10_Click(object sender, RoutedEventArgs e)
         {
-            W_load.m_Model.Unit_ID = int.Parse(textBox1.Text);
+            int unit;
+            // An empty or non-numeric box sends nothing.
+            if (!int.TryParse(textBox1.Text, out unit))
+            {
+                MessageBox.Show("介于1-250之间");
+                return;
+            }
+            W_load.m_Model.Unit_ID = unit;
             Sending.Send("测试预置");
         }
 
@@ -350,7 +358,14 @@ namespace Wpf_App
                     
                     // Items are the ints 1..8, so this equals SelectedIndex + 1.
                     W_load.m_Model.Sxj_ID =int.Parse(comboBox1.SelectedValue.ToString());
-                    W_load.m_Model.Unit_ID = int.Parse(textBox1.Text);
+                    int unit;
+                    // An empty or non-numeric box saves nothing.
+                    if (!int.TryParse(textBox1.Text, out unit))
+                    {
+                        MessageBox.Show("介于1-250之间");
+                        return;
+                    }
+                    W_load.m_Model.Unit_ID = unit;
                     Sending.Send("保存预置点");
                     string str = "";
                     int IsE = 0;
@@ -483,19 +498,19 @@ namespace Wpf_App
            if (change[0].AddedLength > 0) //加入的textbox的字符的长度
            {
 
-               double num = 0;
-               // A text that is not a number has the inserted characters removed and the caret put
-               // back at the insert point. Setting Text here raises TextChanged again.
-               if (!double.TryParse(textBox.Text, out num))
+               int num = 0;
+               // A text that is not a whole number has the inserted characters removed and the caret
+               // put back at the insert point. Setting Text here raises TextChanged again.
+               if (!int.TryParse(textBox.Text, out num))
                {  //如果不能转换为数字，则说明输入了非数字的内容
                    //移除此次输入的内容
                    textBox.Text = textBox.Text.Remove(offset, change[0].AddedLength);
                    textBox.Select(offset, 0);
                }
            }
-           else //如果是删除输入内容的话
+           else if (textBox.Text == "") //如果是删除输入内容的话
            {
-               // Any deletion resets the box to "1", so backspacing never leaves it empty.
+               // A deletion keeps the digits that are left; only an empty box goes back to "1".
                textBox.Text = "1";
            }
         }
@@ -504,16 +519,21 @@ namespace Wpf_App
            if (textBox1.Text != "")
             {
                  TextChanage(sender, e);
-                int AB = int.Parse(textBox1.Text);
-                if (AB > 251)
+                int AB;
+                // TextChanage may have removed the only character, leaving the box empty.
+                if (!int.TryParse(textBox1.Text, out AB))
+                {
+                    return;
+                }
+                if (AB > 250)
                 {
                    System.Windows.MessageBox.Show("介于1-250之间");
-                   textBox1.Text = "255";
+                   textBox1.Text = "250";
                 }
-                else if (AB < -1)
+                else if (AB < 1)
                 {
                   System.Windows.MessageBox.Show("介于1-250之间");
-                  textBox1.Text = "0";
+                  textBox1.Text = "1";
                 }
                 // Unit_ID follows every accepted edit, and the test and save buttons also read it
                 // again from the box.

@@ -143,8 +143,9 @@ namespace Wpf_App
 
         private void comboBox5_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // Stores the channel number itself (1 to 20), not the index.
-            W_load.m_Model.Id_Mode_1 = int.Parse(comboBox5.SelectedValue.ToString());
+            // Stores the index (0 to 19), as W_load's receive handler does and as loading and
+            // reconnecting select it again.
+            W_load.m_Model.Id_Mode_1 = comboBox5.SelectedIndex;
             Sending.Send("通道");
         }
 

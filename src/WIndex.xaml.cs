@@ -99,7 +99,7 @@ namespace Wpf_App
             comboBox2.SelectedIndex = 0;
             comboBox3.SelectedIndex = W_load.m_Model.Num_ID;
             comboBox4.SelectedIndex = W_load.m_Model.Meet_ID;
-            comboBox5.SelectedIndex = W_load.m_Model.Id_Mode_1;
+            comboBox5.SelectedValue = W_load.m_Model.Id_Mode_1;
             Binding_Class.BD_(new Binding(), W_load.m_Model, "MenuId", btn_user, BackgroundProperty, new Converter_Menu1());
             Binding_Class.BD_(new Binding(), W_load.m_Model, "MenuId", btn_meet, BackgroundProperty, new Converter_Menu2());
             Binding_Class.BD_(new Binding(), W_load.m_Model, "MenuId", btn_tiyi, BackgroundProperty, new Converter_Menu3());
@@ -372,8 +372,14 @@ namespace Wpf_App
 
         private void button10_Click(object sender, RoutedEventArgs e)
         {
-            // The box must hold an integer; int.Parse throws on empty or non-numeric text.
-            W_load.m_Model.Unit_ID = int.Parse(textBox1.Text); Sending.Send("测试预置");
+            int unit;
+            // An empty or non-numeric box sends nothing.
+            if (!int.TryParse(textBox1.Text, out unit))
+            {
+                MessageBox.Show("介于1-250之间");
+                return;
+            }
+            W_load.m_Model.Unit_ID = unit; Sending.Send("测试预置");
         }
 
         private void button16_Click(object sender, RoutedEventArgs e)
@@ -392,7 +398,14 @@ namespace Wpf_App
                 {
                     // Since the items are the ints 1..8, this equals SelectedIndex + 1.
                     W_load.m_Model.Sxj_ID = int.Parse(comboBox1.SelectedValue.ToString());
-                    W_load.m_Model.Unit_ID = int.Parse(textBox1.Text);
+                    int unit;
+                    // An empty or non-numeric box saves nothing.
+                    if (!int.TryParse(textBox1.Text, out unit))
+                    {
+                        MessageBox.Show("介于1-250之间");
+                        return;
+                    }
+                    W_load.m_Model.Unit_ID = unit;
                     Sending.Send("保存预置点");
                     string strTemStr = "";
                     int iflag = 0;
@@ -461,11 +474,12 @@ namespace Wpf_App
             Win_Clock.Start();
             // Blocks the UI thread for a second, so the timer tick cannot fire until this handler
             // returns. The boxes are then reset from the model; SelectionChanged is raised, and
-            // the command sent again, only for a box whose index actually changes.
+            // the command sent again, only for a box whose index actually changes. Id_Mode_1 is
+            // the channel number, so it is selected by value.
             System.Threading.Thread.Sleep(1000);
             comboBox3.SelectedIndex = W_load.m_Model.Num_ID;
             comboBox4.SelectedIndex = W_load.m_Model.Meet_ID;
-            comboBox5.SelectedIndex = W_load.m_Model.Id_Mode_1;
+            comboBox5.SelectedValue = W_load.m_Model.Id_Mode_1;
 
         }
 
@@ -526,14 +540,14 @@ namespace Wpf_App
             int offset = change[0].Offset;
             if (change[0].AddedLength > 0)
             {
-                double num = 0;
-                if (!Double.TryParse(source.Text, out num))
+                int num = 0;
+                if (!int.TryParse(source.Text, out num))
                 {
                     source.Text = source.Text.Remove(offset, change[0].AddedLength);
                     source.Select(offset, 0);
                 }
             }
-            else
+            else if (source.Text == "")
                 source.Text = "1";
         }
         private void textBox1_TextChanged(object sender, TextChangedEventArgs e)
@@ -545,16 +559,21 @@ namespace Wpf_App
             else
             {
                 TextChanage(sender, e);
-                int _var = int.Parse(textBox1.Text);
-                if (_var > 251)
+                int _var;
+                // TextChanage may have removed the only character, leaving the box empty.
+                if (!int.TryParse(textBox1.Text, out _var))
                 {
-                    MessageBox.Show("介于1-250之间");
-                    textBox1.Text = "255";
+                    return;
                 }
-                else if (_var < -1)
+                if (_var > 250)
                 {
                     MessageBox.Show("介于1-250之间");
-                    textBox1.Text = "0";
+                    textBox1.Text = "250";
+                }
+                else if (_var < 1)
+                {
+                    MessageBox.Show("介于1-250之间");
+                    textBox1.Text = "1";
                 }
                 W_load.m_Model.Unit_ID = int.Parse(textBox1.Text);
             }

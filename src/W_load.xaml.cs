@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO.Ports;
 using System.Windows;
 using System.Windows.Controls;
@@ -39,6 +40,10 @@ namespace Wpf_App
         public static String StrAddress = "";
         //可用端口名
         public static string[] SertiportName = null;
+        /// <summary>
+        /// Bytes of a reply that has not come whole yet.
+        /// </summary>
+        List<byte> comBytes = new List<byte>();
         public W_load()
         {
             InitializeComponent();
@@ -98,11 +103,14 @@ namespace Wpf_App
                 // This runs on a serial-port thread, not the UI thread. It only updates static
                 // fields and touches no controls.
                 COM_fg = true;
-                // Only a frame read whole in one event is parsed. Bytes 3-4 "10" mark the status
-                // reply, byte 6 the meeting mode, bytes 7-8 the channel as two hex digits, and
-                // byte 10 the attendee count.
-                if (data.Length == 15)
+                // Bytes are gathered across events, and each whole 15-byte reply is parsed in turn.
+                // Bytes 3-4 "10" mark the status reply, byte 6 the meeting mode, bytes 7-8 the
+                // channel as two hex digits, and byte 10 the attendee count.
+                comBytes.AddRange(data);
+                while (comBytes.Count >= 15)
                 {
+                    data = comBytes.GetRange(0, 15).ToArray();
+                    comBytes.RemoveRange(0, 15);
                     //判断主机是否发来自己想要的数据
                     if (data[3] == '1' && data[4] == '0')
                     {

@@ -40,6 +40,7 @@ namespace Wpf_App
             {
                 result += line.ToString();
             }
+            sr.Close();
             return result;
         }
         public string ReadXml(string path)

@@ -32,8 +32,16 @@ namespace Wpf_App.Two
             if(W_load._sport.IsOpen == false)
             {
                 W_load._sport.PortName = W_load._sportName;
-                W_load._sport.Open();
-                Sending.Send("连接串口");
+                // A busy or missing port leaves the window up; Win_Clock_Tick then reports that
+                // the host did not answer.
+                try
+                {
+                    W_load._sport.Open();
+                    Sending.Send("连接串口");
+                }
+                catch (Exception)
+                {
+                }
             }      
         }
         private void Window1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -268,7 +276,7 @@ namespace Wpf_App.Two
 
         private void comboBox5_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-                W_load.m_Model.Id_Mode_1 = int.Parse(comboBox5.SelectedValue.ToString());
+                W_load.m_Model.Id_Mode_1 = comboBox5.SelectedIndex;
                 Sending.Send("通道");
         }
 
@@ -335,7 +343,14 @@ namespace Wpf_App.Two
 
         private void button10_Click(object sender, RoutedEventArgs e) //测试
         {
-            W_load.m_Model.Unit_ID = int.Parse(textBox1.Text);
+            int unit;
+            // An empty or non-numeric box sends nothing.
+            if (!int.TryParse(textBox1.Text, out unit))
+            {
+                MessageBox.Show("介于1-250之间");
+                return;
+            }
+            W_load.m_Model.Unit_ID = unit;
             Sending.Send("测试预置");
         }
 
@@ -354,7 +369,14 @@ namespace Wpf_App.Two
                     // SelectedValue is the int item, so this gives the same 1..8 as
                     // comboBox1_SelectionChanged.
                     W_load.m_Model.Sxj_ID = int.Parse(comboBox1.SelectedValue.ToString());
-                    W_load.m_Model.Unit_ID = int.Parse(textBox1.Text);
+                    int unit;
+                    // An empty or non-numeric box saves nothing.
+                    if (!int.TryParse(textBox1.Text, out unit))
+                    {
+                        MessageBox.Show("介于1-250之间");
+                        return;
+                    }
+                    W_load.m_Model.Unit_ID = unit;
                     Sending.Send("保存预置点");
                     String newStr = "";
                     int fg = 0;
@@ -474,9 +496,9 @@ namespace Wpf_App.Two
         }
 
         /// <summary>
-        /// Removes only the characters just inserted when they make the text non-numeric, and puts
-        /// the caret back where they began. E.g. "12" plus "a" at offset 2 becomes "12" again. A
-        /// pure deletion resets the text to "1".
+        /// Removes only the characters just inserted when they make the text no whole number, and
+        /// puts the caret back where they began. E.g. "12" plus "a" at offset 2 becomes "12" again.
+        /// A deletion keeps what is left; only an emptied box goes back to "1".
         /// </summary>
         private void TextChanage(object sender, TextChangedEventArgs e)
         {
@@ -488,15 +510,15 @@ namespace Wpf_App.Two
             int offset = change[0].Offset;
             if (change[0].AddedLength > 0)
             {
-                double num = 0;
-                if (!Double.TryParse(tb.Text, out num))
-                { //判断tb.Text能否转换成double类型数值
+                int num = 0;
+                if (!int.TryParse(tb.Text, out num))
+                { //判断tb.Text能否转换成int类型数值
                     // Assigning Text raises TextChanged again, re-entering this path.
-                    tb.Text = tb.Text.Remove(offset, change[0].AddedLength); //删除非double类型字符，保留原光标处的所有值
+                    tb.Text = tb.Text.Remove(offset, change[0].AddedLength); //删除非int类型字符，保留原光标处的所有值
                     tb.Select(offset, 0);
                 }
             }
-            else
+            else if (tb.Text == "")
                 tb.Text = "1";
         }
 
@@ -510,16 +532,21 @@ namespace Wpf_App.Two
             else
             {
                 TextChanage(sender, e);
-                int k = int.Parse(textBox1.Text);
-                if (k > 251)
+                int k;
+                // TextChanage may have removed the only character, leaving the box empty.
+                if (!int.TryParse(textBox1.Text, out k))
                 {
-                    MessageBox.Show("介于1-250之间");
-                    textBox1.Text = "255";
+                    return;
                 }
-                else if (k < -1)
+                if (k > 250)
                 {
                     MessageBox.Show("介于1-250之间");
-                    textBox1.Text = "0";
+                    textBox1.Text = "250";
+                }
+                else if (k < 1)
+                {
+                    MessageBox.Show("介于1-250之间");
+                    textBox1.Text = "1";
                 }
                 W_load.m_Model.Unit_ID = int.Parse(textBox1.Text);
             }              
@@ -527,8 +554,9 @@ namespace Wpf_App.Two
 
         private void comboBox5_SelectionChanged_1(object sender, SelectionChangedEventArgs e)
         {
-            // Stores the channel number 1..20 taken from the item, not the index.
-            W_load.m_Model.Id_Mode_1 =  int.Parse(comboBox5.SelectedValue.ToString());
+            // Stores the index 0..19, as the receive handler does and as loading and reconnecting
+            // select it again.
+            W_load.m_Model.Id_Mode_1 = comboBox5.SelectedIndex;
                 Sending.Send("通道");
         }
 
