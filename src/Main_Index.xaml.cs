@@ -79,7 +79,7 @@ namespace Wpf_App
             _sc.DataReceived += new SerialDataReceivedEventHandler(_sc_DataReceived);
             // MenuId colours the menu buttons; the upload goes over the serial port, so 图片 only
             // works in COM mode.
-            Binding_Class.BD_(new Binding(), m_Model, "MenuId", btn_Meet, BackgroundProperty, new Conver_Menu0());
+            Binding_Class.BD_(new Binding(), m_Model, "MenuId", btn_Meet, BackgroundProperty, new Converter_Menu0());
             Binding_Class.BD_(new Binding(), m_Model, "MenuId", btn_Yin, BackgroundProperty, new Converter_Menu1());
             Binding_Class.BD_(new Binding(), m_Model, "MenuId", btn_Sxj, BackgroundProperty, new Converter_Menu2());
             Binding_Class.BD_(new Binding(), m_Model, "MenuId", btn_Server, BackgroundProperty, new Converter_Menu3());

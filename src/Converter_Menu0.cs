@@ -7,14 +7,14 @@ using System.Windows.Media;
 namespace Wpf_App
 {
     /// <summary>
-    /// Returns the blue selected brush when the bound index is 1 and the dark grey brush otherwise.
+    /// Returns the blue selected brush when the bound index is 0 and the dark grey brush otherwise.
     /// </summary>
-    public class Conver_Menu1 : IValueConverter
+    public class Converter_Menu0 : IValueConverter
     {
         public object Convert(object value,Type targetType,object parameter,CultureInfo culture)
         {
             // The value must be a boxed int; any other type throws on the cast.
-            if((int)value != 1)
+            if((int)value != 0)
             {
                 // Grey gradient, darker at the top and lighter at the bottom.
                 LinearGradientBrush mylgb = new LinearGradientBrush();
