@@ -18,9 +18,8 @@ namespace Wpf_App
             // The bound value must be a boxed int. Unboxing null throws NullReferenceException,
             // and a boxed long or string throws InvalidCastException, so the source property has
             // to be an int.
-            int values = (int)value;
             // Every value other than 3, including negatives and zero, takes the grey branch.
-            if (values != 3)
+            if ((int)value != 3)
             {
                 // A new brush is built on every call, so the elements that use this converter
                 // never share a brush instance.
@@ -79,8 +78,7 @@ namespace Wpf_App
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int values = (int)value;
-            if (values != 4)
+            if ((int)value != 4)
             {
                 LinearGradientBrush lgb = new LinearGradientBrush();
                 lgb.StartPoint = new Point(0.5, 0);
@@ -126,8 +124,7 @@ namespace Wpf_App
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int values = (int)value;
-            if (values != 5)
+            if ((int)value != 5)
             {
                 LinearGradientBrush lgb = new LinearGradientBrush();
                 lgb.StartPoint = new Point(0.5, 0);
@@ -173,8 +170,7 @@ namespace Wpf_App
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int values = (int)value;
-            if (values != 1)
+            if ((int)value != 1)
             {
                 LinearGradientBrush lgb = new LinearGradientBrush();
                 lgb.StartPoint = new Point(0.5, 0);
@@ -220,8 +216,7 @@ namespace Wpf_App
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int values = (int)value;
-            if (values != 2)
+            if ((int)value != 2)
             {
                 LinearGradientBrush lgb = new LinearGradientBrush();
                 lgb.StartPoint = new Point(0.5, 0);
@@ -267,8 +262,7 @@ namespace Wpf_App
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int values = (int)value;
-            if (values != 3)
+            if ((int)value != 3)
             {
                 LinearGradientBrush lgb = new LinearGradientBrush();
                 lgb.StartPoint = new Point(0.5, 0);
@@ -314,8 +308,7 @@ namespace Wpf_App
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int values = (int)value;
-            if (values != 4)
+            if ((int)value != 4)
             {
                 LinearGradientBrush lgb = new LinearGradientBrush();
                 lgb.StartPoint = new Point(0.5, 0);
@@ -361,8 +354,7 @@ namespace Wpf_App
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int values = (int)value;
-            if (values != 5)
+            if ((int)value != 5)
             {
                 LinearGradientBrush lgb = new LinearGradientBrush();
                 lgb.StartPoint = new Point(0.5, 0);
@@ -409,8 +401,7 @@ namespace Wpf_App
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int values = (int)value;
-            if (values != 6)
+            if ((int)value != 6)
             {
                 LinearGradientBrush lgb = new LinearGradientBrush();
                 lgb.StartPoint = new Point(0.5, 0);
@@ -457,8 +448,7 @@ namespace Wpf_App
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int values = (int)value;
-            if (values != 7)
+            if ((int)value != 7)
             {
                 LinearGradientBrush lgb = new LinearGradientBrush();
                 lgb.StartPoint = new Point(0.5, 0);
@@ -505,8 +495,7 @@ namespace Wpf_App
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int values = (int)value;
-            if (values != 8)
+            if ((int)value != 8)
             {
                 LinearGradientBrush lgb = new LinearGradientBrush();
                 lgb.StartPoint = new Point(0.5, 0);
