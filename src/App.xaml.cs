@@ -19,8 +19,7 @@ namespace Wpf_App
         {
             WindowsIdentity identity = WindowsIdentity.GetCurrent();
             WindowsPrincipal principal = new WindowsPrincipal(identity);
-            bool flag = principal.IsInRole(WindowsBuiltInRole.Administrator);
-            if (!flag)
+            if (!principal.IsInRole(WindowsBuiltInRole.Administrator))
             {
                 ProcessStartInfo psi = new ProcessStartInfo(Assembly.GetExecutingAssembly().CodeBase);
                 psi.UseShellExecute = true;
@@ -31,7 +30,7 @@ namespace Wpf_App
                 {
                     Process.Start(psi);
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
 
                 }

@@ -38,9 +38,8 @@ namespace Wpf_App
                 // enabled and writes _IsIP and m_Model.IsOpen again.
                 radioButton1.IsChecked = true;
                 //获取本机的串口号
-                string[] portArr = null;
                 //遍历本机存在的串口，将其添加到comboBox中
-                portArr = SerialPort.GetPortNames();
+                string[] portArr = SerialPort.GetPortNames();
                 // GetPortNames returns an empty array when no port exists. SelectedIndex then
                 // becomes 0 - 1 = -1, which btn_1_Click reports as no available port. When ports
                 // exist, the last name in the list is preselected.
@@ -166,9 +165,9 @@ namespace Wpf_App
                         txt_Magess.Text = "The connection is successful!";
                         Sending.Send("查A");
                         Thread.Sleep(200);
-                        // Convert.ToBoolean(1) is true. Setting DialogResult is valid only while
-                        // this window was shown with ShowDialog, and it also closes the window.
-                        DialogResult=Convert.ToBoolean(1);
+                        // Setting DialogResult is valid only while this window was shown with
+                        // ShowDialog, and it also closes the window.
+                        DialogResult = true;
                         this.Close();
                 }
                  else
@@ -235,7 +234,7 @@ namespace Wpf_App
                             // reader.
                             Sending.Send("查A");
 
-                            DialogResult=Convert.ToBoolean(1);
+                            DialogResult = true;
                             this.Close();
                         }
                         else
@@ -342,7 +341,6 @@ namespace Wpf_App
                     {
                         return;
                     }
-                    string recvStr = Encoding.UTF8.GetString(recvBytes, 0, bytes);
                     ParseMsg(recvBytes.Take(bytes).ToArray());
                 }
                 catch (Exception)
@@ -646,11 +644,11 @@ namespace Wpf_App
 
                 info.Time = DateTime.Now;
                 // Byte 3 is the ID that a later cancel must match.
-                info.ID = (int)recvBytes[3];
+                info.ID = recvBytes[3];
                 info.StrTime = info.Time.ToString("MM-dd HH:mm");
                 // Adds a request, or removes the request its cancel names. The returned
                 // list is Main_Index.listInfo itself.
-                List<Info> AddData = GetListinfoNew(info);
+                GetListinfoNew(info);
                 Log.Record(info.Content + "  ID:" + info.ID);
                 Thread.Sleep(10);
                 Main_Index.timer.Start();
@@ -919,7 +917,6 @@ namespace Wpf_App
                 {
                     if (info.ID == item.ID)
                     {
-                        TimeSpan ts = item.Time - info.Time;
                         if (item.MK > 5)
                         {
                             Main_Index.listInfo.Remove(info);
@@ -1003,7 +1000,6 @@ namespace Wpf_App
             string dk = txt_dk.Text;
             XmlDocument doc = new XmlDocument();
             doc.Load(@"../../Xml/xmlIP.xml");
-            XmlNodeList listNodes = doc.GetElementsByTagName("word");
             XmlNodeList nodeList = doc.SelectNodes("root//word");
             // Every word element under root receives the values. Each must already carry ip and
             // sport attributes, or the indexer returns null and the assignment throws.

@@ -20,8 +20,7 @@ public class Preface<T> : IComparer<T>
     {
         this.type = type;
         info.name = name;
-        if (direction !=
-        PrefaceInfo.Direction.none)
+        if (direction != PrefaceInfo.Direction.none)
             info.direction = direction;
     }
     /// <summary>
@@ -36,8 +35,7 @@ public class Preface<T> : IComparer<T>
             info.name = name;
             info.direction = direction;
         }
-        catch (
-        Exception e) { throw new Exception(e.Message); }
+        catch (Exception e) { throw new Exception(e.Message); }
     }
     /// <summary>
     /// Takes the type from a sample item, so t must not be null.
@@ -54,12 +52,9 @@ public class Preface<T> : IComparer<T>
     public int Compare(T t1, T t2)
     {
         object x = type.InvokeMember(info.name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.Public, null, t1, null);
-        object y = type.InvokeMember(info.name, System.Reflection.BindingFlags.Instance
-        | System.Reflection.
-        BindingFlags.GetProperty | System.Reflection.BindingFlags.Public, null, t2, null);
+        object y = type.InvokeMember(info.name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.Public, null, t2, null);
         // Any direction other than none swaps the operands, which reverses the order.
-        if (info.direction !=
-    PrefaceInfo.Direction.none)
+        if (info.direction != PrefaceInfo.Direction.none)
             Swap(ref x, ref y);
         // Strings compare ignoring case; other values must implement IComparable for the
         // comparison to succeed.
@@ -67,8 +62,7 @@ public class Preface<T> : IComparer<T>
     }
     void Swap(ref object x, ref object y)
     {
-        object t = null;
-        t = x;
+        object t = x;
         x = y;
         y = t;
     }

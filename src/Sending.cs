@@ -47,7 +47,6 @@ namespace Wpf_App
 
         public static void Send(string mk, Socket client)
         {
-            byte[] b = null;
         }
 
 
@@ -286,7 +285,7 @@ namespace Wpf_App
                     b[0] = 254;
                     b[1] = 195;
                     b[2] = 0x08;
-                    b[3] = (byte)0x00;
+                    b[3] = 0x00;
                     b[4] = 252;
                     break;
                 case "调用预置位":
@@ -303,7 +302,7 @@ namespace Wpf_App
                     b[1] = 195;
                     // Hex 0x10 is 16, not 10.
                     b[2] = 0x10;
-                    b[3] = (byte)0x00;
+                    b[3] = 0x00;
                     b[4] = 252;
                     break;
                
@@ -379,7 +378,7 @@ namespace Wpf_App
                     b[0] = 254;
                     b[1] = 201;
                     b[2] = 0x02;
-                    b[3] = (byte)0x00;
+                    b[3] = 0x00;
                     b[4] = 252;
                     break;
                 case "外线":
@@ -387,7 +386,7 @@ namespace Wpf_App
                     b[0] = 254;
                     b[1] = 201;
                     b[2] = 0x02;
-                    b[3] = (byte)0x01;
+                    b[3] = 0x01;
                     b[4] = 252;
                     break;
 
@@ -418,7 +417,7 @@ namespace Wpf_App
                 // wait.
                 System.Threading.Thread.Sleep(100);
             }
-            catch (Exception e)
+            catch (Exception)
             {}
         }
 

@@ -79,7 +79,6 @@ namespace Wpf_App
             var xmldoc = new XmlDocument();
             xmldoc.XmlResolver = null;
             xmldoc.Load("..\\..\\source\\xmlAddress.xml");  
-            XmlNodeList nodeList = xmldoc.GetElementsByTagName("word");
             XmlNodeList xNode = xmldoc.SelectNodes("root//word");
             foreach (XmlNode node in xNode)
             {

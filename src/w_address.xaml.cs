@@ -25,8 +25,7 @@ namespace Wpf_App
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // The relative path is resolved against the working directory.
-            string strText1 = ReadXml(@"..\..\source\xmlAddress.xml");
-            textBox1.Text = strText1;
+            textBox1.Text = ReadXml(@"..\..\source\xmlAddress.xml");
         }
 
         public string Read(string path)
@@ -38,27 +37,24 @@ namespace Wpf_App
             String line;
             while ((line = sr.ReadLine()) != null)
             {
-                result += line.ToString();
+                result += line;
             }
             sr.Close();
             return result;
         }
         public string ReadXml(string path)
         { //path为文本名称
-            string result = "";
             XDocument xDoc = XDocument.Load(path);
 
             // Single throws unless exactly one "word" element exists. A missing strContent
             // attribute throws on .Value.
-            Model uc301 = (from el in xDoc.Descendants("word")
+            Model model = (from el in xDoc.Descendants("word")
                                  select new Model
                                  {
                                      StrContent = el.Attribute("strContent").Value,
                                  }).Single();
 
-            result = uc301.StrContent;
-      
-            return result;
+            return model.StrContent;
         }
     }
 }

@@ -213,7 +213,7 @@ namespace Wpf_App
                     newstream.Close();
                     MessageBox.Show("Save success", "The system prompt");
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     MessageBox.Show("Wrong, try again later!");
                 }
@@ -274,7 +274,7 @@ namespace Wpf_App
                 Thread.Sleep(500);
                 MessageBox.Show("上传完毕！", "The system prompt");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 MessageBox.Show("出错了！", "The system prompt");
             }
@@ -410,7 +410,7 @@ namespace Wpf_App
                     invertedPacketNumber = 255 - packetNuber;
                     // With the Zeros start value this is the CRC form the receiver checks after
                     // each 1024-byte block. It covers the padding bytes as well.
-                    Win_Image.Crc16Ccitt c1 = new Win_Image.Crc16Ccitt(Win_Image.InitialCrcValue.Zeros);
+                    Crc16Ccitt c1 = new Crc16Ccitt(InitialCrcValue.Zeros);
                     CRC = c1.ComputeChecksumBytes(databin);
                     this.sendYmodemPacket(0x02, packetNuber, invertedPacketNumber, databin, 1024, CRC, 2);
                     if (Main_Index._sc.ReadByte() != 0x06)
@@ -448,7 +448,7 @@ namespace Wpf_App
                     return false;
                 }
             }
-            catch (TimeoutException e)
+            catch (TimeoutException)
             {
                 MessageBox.Show("Make a mistake, please try again later!", "The system prompt");
                 return false;
@@ -531,8 +531,7 @@ namespace Wpf_App
             {
                 databin[k] = 0x00;
             }
-            Win_Image.Crc16Ccitt c;
-            c = new Win_Image.Crc16Ccitt(InitialCrcValue.Zeros);
+            Crc16Ccitt c = new Crc16Ccitt(InitialCrcValue.Zeros);
             // The CRC is computed into a local. The caller's array is not updated.
             CRC = c.ComputeChecksumBytes(databin);
             sendYmodemPacket(STX, packetNumber, invertedPacketNumber, databin, dataSize, CRC, crcSize);
@@ -549,8 +548,7 @@ namespace Wpf_App
         /// <param name="crcSize"></param>
         private void sendYmodemClosingPacket(byte STX, int packetNumber, int invertedPacketNumber, byte[] databin, int dataSize, byte[] CRC, int crcSize)
         {
-            Win_Image.Crc16Ccitt c;
-            c = new Win_Image.Crc16Ccitt(InitialCrcValue.Zeros);
+            Crc16Ccitt c = new Crc16Ccitt(InitialCrcValue.Zeros);
             CRC = c.ComputeChecksumBytes(databin);
             sendYmodemPacket(STX, packetNumber, invertedPacketNumber, databin, dataSize, CRC, crcSize);
         }
@@ -559,10 +557,7 @@ namespace Wpf_App
 
         public class Crc16Ccitt
         {
-            /// <summary>
-            /// 4129 is 0x1021.
-            /// </summary>
-            const ushort poly = 4129;
+            const ushort poly = 0x1021;
             ushort[] table = new ushort[256];
             ushort initialValue = 0;
 
@@ -586,7 +581,7 @@ namespace Wpf_App
             }
 
             /// <summary>
-            /// Builds the 256-entry table MSB-first with polynomial 4129 (0x1021). Entry i is the
+            /// Builds the 256-entry table MSB-first with polynomial 0x1021. Entry i is the
             /// CRC of the single byte i with a zero start.
             /// </summary>
             public Crc16Ccitt(InitialCrcValue initialValue)
