@@ -29,8 +29,8 @@ namespace Wpf_App
 
         private void button1_Click(object sender, RoutedEventArgs e)
         {
-            MessageBoxResult a = System.Windows.MessageBox.Show("您是否要退出系统？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
-            if (a == MessageBoxResult.Yes)
+            MessageBoxResult result = System.Windows.MessageBox.Show("您是否要退出系统？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
+            if (result == MessageBoxResult.Yes)
             {
                 this.Close();
                 // Exit ends the process even if other windows or foreground threads are still open
@@ -311,15 +311,15 @@ namespace Wpf_App
         #region 功能控制
         private void button11_Click(object sender, RoutedEventArgs e)
         {
-            MessageBoxResult a = MessageBox.Show("您是否要清除所有预位置？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
-            if (a == MessageBoxResult.Yes)
+            MessageBoxResult result = MessageBox.Show("您是否要清除所有预位置？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
+            if (result == MessageBoxResult.Yes)
             {
                 Sending.Send("清除所有");
                 // Clearing empties the saved preset list in memory and in the file, and restarts
                 // numbering at 1.
                 W_load.StrAddress = "";
                 textBox1.Text = "1";
-                WtriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
+                WriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
             }
         }
 
@@ -348,8 +348,8 @@ namespace Wpf_App
 
         private void button15_Click(object sender, RoutedEventArgs e)
         {
-            MessageBoxResult a = MessageBox.Show("是否保存预置位？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
-            if (a == MessageBoxResult.Yes)
+            MessageBoxResult result = MessageBox.Show("是否保存预置位？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
+            if (result == MessageBoxResult.Yes)
             {
                 //判断预置位
                
@@ -367,37 +367,37 @@ namespace Wpf_App
                     }
                     W_load.m_Model.Unit_ID = unit;
                     Sending.Send("保存预置点");
-                    string str = "";
-                    int IsE = 0;
+                    string addresses = "";
+                    int found = 0;
                     // StrAddress is a list of preset numbers, each followed by ';', with no
                     // duplicates. An existing number keeps its place and a new one is appended:
                     // with "1;5;", saving 7 gives "1;5;7;" and saving 5 leaves "1;5;".
                     if (W_load.StrAddress != "")
                     {
-                        string[] str2 = W_load.StrAddress.Split(';');
-                        if (str2.Length > 0)
+                        string[] parts = W_load.StrAddress.Split(';');
+                        if (parts.Length > 0)
                         {
                             // The trailing ';' makes Split return an empty last element ("1;5;"
                             // gives "1","5",""), so the loop stops before it.
-                            for (int i = 0; i < (str2.Length - 1); i++)
+                            for (int i = 0; i < (parts.Length - 1); i++)
                             {
-                                if (str2[i] == textBox1.Text)
+                                if (parts[i] == textBox1.Text)
                                 {
-                                    str = str + textBox1.Text + ";";
-                                    IsE = 1;
+                                    addresses = addresses + textBox1.Text + ";";
+                                    found = 1;
                                 }
                                 else
-                                    str = str + str2[i] + ";";
+                                    addresses = addresses + parts[i] + ";";
                             }
                         }
 
                     }
-                    W_load.StrAddress = str;
-                    if (IsE == 0)
+                    W_load.StrAddress = addresses;
+                    if (found == 0)
                     {
                         W_load.StrAddress = W_load.StrAddress + textBox1.Text+";";
                     }
-                    WtriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
+                    WriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
                     // Advances to the next preset number, e.g. after saving 7 the box shows 8.
                     // This raises TextChanged, which updates Unit_ID again.
                     textBox1.Text = ( W_load.m_Model.Unit_ID+1).ToString();
@@ -407,17 +407,17 @@ namespace Wpf_App
         }
 
         //写入Xml文件
-       public void WtriteTxt(string path,string val)
+       public void WriteTxt(string path,string val)
         {  
             XmlDocument doc=new XmlDocument();  
             // With no resolver, the load does not fetch external DTDs or entities.
             doc.XmlResolver = null;
             doc.Load(path);  
             //修改节点数据  
-            XmlNodeList nodeList2=doc.SelectNodes("root//word");  
-            foreach (XmlNode item in nodeList2)  
+            XmlNodeList nodes=doc.SelectNodes("root//word");  
+            foreach (XmlNode node in nodes)  
             {  
-                item.Attributes["strContent"].Value=val; 
+                node.Attributes["strContent"].Value=val; 
             }  
    
             doc.Save(path);   
@@ -442,8 +442,8 @@ namespace Wpf_App
 
         private void button17_Click(object sender, RoutedEventArgs e)
         {
-            MessageBoxResult a = System.Windows.MessageBox.Show("您是否要退出系统？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
-            if (a == MessageBoxResult.Yes)
+            MessageBoxResult result = System.Windows.MessageBox.Show("您是否要退出系统？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
+            if (result == MessageBoxResult.Yes)
             {
                 this.Close();
                 System.Environment.Exit(0);
@@ -452,9 +452,9 @@ namespace Wpf_App
         //地址输入
         private void button12_Click(object sender, RoutedEventArgs e)
         {
-          W_address W_address=new W_address();
+          W_address addressWindow=new W_address();
           // Modal: this window waits until the address window closes.
-          W_address.ShowDialog();
+          addressWindow.ShowDialog();
         }
         #region 文本框控制
         private void textBox1_KeyDown(object sender, KeyEventArgs e)
@@ -486,7 +486,7 @@ namespace Wpf_App
                 e.Handled = true;
             }
         }
-          private void TextChanage(object sender, TextChangedEventArgs e)
+          private void TextChange(object sender, TextChangedEventArgs e)
         {
              //得到输入的内容鉴定输入的内容是否是数字
            TextBox textBox = sender as TextBox;
@@ -498,10 +498,9 @@ namespace Wpf_App
            if (change[0].AddedLength > 0) //加入的textbox的字符的长度
            {
 
-               int num = 0;
                // A text that is not a whole number has the inserted characters removed and the caret
                // put back at the insert point. Setting Text here raises TextChanged again.
-               if (!int.TryParse(textBox.Text, out num))
+               if (!int.TryParse(textBox.Text, out _))
                {  //如果不能转换为数字，则说明输入了非数字的内容
                    //移除此次输入的内容
                    textBox.Text = textBox.Text.Remove(offset, change[0].AddedLength);
@@ -518,19 +517,19 @@ namespace Wpf_App
         {
            if (textBox1.Text != "")
             {
-                 TextChanage(sender, e);
-                int AB;
-                // TextChanage may have removed the only character, leaving the box empty.
-                if (!int.TryParse(textBox1.Text, out AB))
+                 TextChange(sender, e);
+                int value;
+                // TextChange may have removed the only character, leaving the box empty.
+                if (!int.TryParse(textBox1.Text, out value))
                 {
                     return;
                 }
-                if (AB > 250)
+                if (value > 250)
                 {
                    System.Windows.MessageBox.Show("介于1-250之间");
                    textBox1.Text = "250";
                 }
-                else if (AB < 1)
+                else if (value < 1)
                 {
                   System.Windows.MessageBox.Show("介于1-250之间");
                   textBox1.Text = "1";

@@ -86,7 +86,7 @@ namespace Wpf_App
             // Blocks the UI thread for half a second before the model values are read back into
             // the selectors.
             Thread.Sleep(500);
-            // As at 544, these assignments send the seat count, mode and channel commands.
+            // As above, these assignments send the seat count, mode and channel commands.
             comboBox3.SelectedIndex = W_load.m_Model.Num_ID;
             comboBox4.SelectedIndex = W_load.m_Model.Meet_ID;
             comboBox5.SelectedIndex = W_load.m_Model.Id_Mode_1;
@@ -380,7 +380,7 @@ namespace Wpf_App
                         W_load.StrAddress = W_load.StrAddress + textBox1.Text + ";";
                     }
                     // The path is relative to the working directory.
-                    WtriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
+                    WriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
                     // Moves the box on to the next number, padded to three digits: 8 gives "009"
                     // and 42 gives "043". After 255 the text becomes "256", which TextChanged caps
                     // back to "255" with a message.
@@ -411,7 +411,7 @@ namespace Wpf_App
                 // to the file.
                 W_load.StrAddress = "";
                 textBox1.Text = "000";
-                WtriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
+                WriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
             }
         }
 
@@ -426,7 +426,7 @@ namespace Wpf_App
         /// The file must already exist. A null XmlResolver means nothing the document refers to
         /// outside itself is fetched.
         /// </summary>
-        public void WtriteTxt(string path, string val)
+        public void WriteTxt(string path, string val)
         {
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;

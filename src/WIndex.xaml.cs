@@ -26,8 +26,8 @@ namespace Wpf_App
 
         private void button1_Click(object sender, RoutedEventArgs e)
         {
-            MessageBoxResult m = MessageBox.Show("您是否要退出系统？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
-            if (m == MessageBoxResult.Yes)
+            MessageBoxResult result = MessageBox.Show("您是否要退出系统？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
+            if (result == MessageBoxResult.Yes)
             {
                 // Close alone would leave the process running if other windows or threads remain;
                 // Exit(0) ends the process outright.
@@ -353,15 +353,15 @@ namespace Wpf_App
         /// </summary>
         private void button11_Click(object sender, RoutedEventArgs e)
         {
-           MessageBoxResult m= MessageBox.Show("您是否要清除所有预位置？", "系统提示", MessageBoxButton.YesNo,MessageBoxImage.Question);
-           if (m == MessageBoxResult.Yes)
+           MessageBoxResult result = MessageBox.Show("您是否要清除所有预位置？", "系统提示", MessageBoxButton.YesNo,MessageBoxImage.Question);
+           if (result == MessageBoxResult.Yes)
            {
                Sending.Send("清除所有");
                W_load.StrAddress = "";
                textBox1.Text = "1";
                // The path is relative to the working directory, so it only resolves when the
                // process starts two levels below the folder holding source.
-               WtriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
+               WriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
            }
         }
 
@@ -389,8 +389,8 @@ namespace Wpf_App
 
         private void button15_Click(object sender, RoutedEventArgs e)
         {
-            MessageBoxResult m = MessageBox.Show("是否保存预置位？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
-            if (m == MessageBoxResult.Yes)
+            MessageBoxResult result = MessageBox.Show("是否保存预置位？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
+            if (result == MessageBoxResult.Yes)
             {
                 // Without a camera selection nothing is saved and the number box is left
                 // unchanged.
@@ -407,38 +407,38 @@ namespace Wpf_App
                     }
                     W_load.m_Model.Unit_ID = unit;
                     Sending.Send("保存预置点");
-                    string strTemStr = "";
-                    int iflag = 0;
+                    string addresses = "";
+                    int found = 0;
                     // StrAddress holds preset numbers, each followed by ';'. Split therefore ends
                     // with an empty element, which the loop skips by stopping at Length-1.
                     // Example: "3;7;" splits into "3", "7", "".
                     if (W_load.StrAddress != "")
                     {
-                        string[] letter = W_load.StrAddress.Split(';');
-                        if (letter.Length>0)
+                        string[] parts = W_load.StrAddress.Split(';');
+                        if (parts.Length>0)
                         {
-                            for (int i = 0; i < letter.Length-1; i++)
+                            for (int i = 0; i < parts.Length-1; i++)
                             {
                                 // A number already in the list is kept once and not appended
                                 // again. Saving 7 into "3;7;" leaves "3;7;", while saving 9 gives
                                 // "3;7;9;".
-                                if (letter[i] == textBox1.Text)
+                                if (parts[i] == textBox1.Text)
                                 {
-                                    strTemStr = strTemStr + textBox1.Text + ";";
-                                    iflag = 1;
+                                    addresses = addresses + textBox1.Text + ";";
+                                    found = 1;
                                 }
                                 else
-                                    strTemStr = strTemStr + letter[i] + ";";
+                                    addresses = addresses + parts[i] + ";";
                             }
 
                         }
                     }
-                    W_load.StrAddress = strTemStr;
-                    if (iflag == 0)
+                    W_load.StrAddress = addresses;
+                    if (found == 0)
                     {
                         W_load.StrAddress = W_load.StrAddress + textBox1.Text + ";";
                     }
-                    WtriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
+                    WriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);
                     // Moves on to the next preset number, e.g. after saving 7 the box shows 8.
                     textBox1.Text = (W_load.m_Model.Unit_ID + 1).ToString();
                 }
@@ -450,19 +450,18 @@ namespace Wpf_App
         /// </summary>
         /// <param name="path">文件路径</param>
         /// <param name="val">写入的值</param>
-        public void WtriteTxt(string path, string val)
+        public void WriteTxt(string path, string val)
         {
-            System.Xml.XmlDocument xmldoc = new System.Xml.XmlDocument();
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
             // A null resolver stops the load from fetching external DTDs or entities.
-            xmldoc.XmlResolver = null;
-            xmldoc.Load(path);
-            System.Xml.XmlNodeList nodetemp = xmldoc.GetElementsByTagName("word");
-            System.Xml.XmlNodeList ll = xmldoc.SelectNodes("root//word");
-            foreach (System.Xml.XmlNode xml in ll)
+            doc.XmlResolver = null;
+            doc.Load(path);
+            System.Xml.XmlNodeList nodes = doc.SelectNodes("root//word");
+            foreach (System.Xml.XmlNode node in nodes)
             {
-                xml.Attributes["strContent"].Value = val;
+                node.Attributes["strContent"].Value = val;
             }
-            xmldoc.Save(path);
+            doc.Save(path);
         }
         #endregion
 
@@ -485,8 +484,8 @@ namespace Wpf_App
 
         private void button17_Click(object sender, RoutedEventArgs e)
         {
-            MessageBoxResult m = MessageBox.Show("您是否要退出系统？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
-            if (m == MessageBoxResult.Yes)
+            MessageBoxResult result = MessageBox.Show("您是否要退出系统？", "系统提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
+            if (result == MessageBoxResult.Yes)
             {
                 Close();
                 System.Environment.Exit(0);//退出应用程序
@@ -495,17 +494,17 @@ namespace Wpf_App
 
         private void button12_Click(object sender, RoutedEventArgs e)
         {
-            W_address w_address = new W_address();
+            W_address addressWindow = new W_address();
             // Modal: this window stays blocked until the preset list window closes.
-            w_address.ShowDialog();
+            addressWindow.ShowDialog();
         }
 
         private void textBox1_KeyDown(object sender, KeyEventArgs e)
         {
-            TextBox selectText = sender as TextBox;
+            TextBox textBox = sender as TextBox;
             if ((e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) || e.Key.ToString() == "Tab")                        
             {                
-                if (selectText.Text.Contains(".") && e.Key == Key.Decimal)               
+                if (textBox.Text.Contains(".") && e.Key == Key.Decimal)               
                 {                    
                     e.Handled = true;                   
                 }               
@@ -514,7 +513,7 @@ namespace Wpf_App
             }          
             else if (((e.Key >= Key.D0 && e.Key <= Key.D9) || e.Key == Key.OemPeriod) && (e.KeyboardDevice.Modifiers != ModifierKeys.Shift)) 
             {      
-                if (selectText.Text.Contains(".") && e.Key == Key.OemPeriod)                        
+                if (textBox.Text.Contains(".") && e.Key == Key.OemPeriod)                        
                 {    
                     e.Handled = true;                    
                 }                     
@@ -524,31 +523,27 @@ namespace Wpf_App
             else 
             {                
                 e.Handled = true;               
-                 if (e.Key.ToString() != "RightCtrl") 
-                 { 
-                 }  
             }  
         }
 
-        private void TextChanage(object sender, TextChangedEventArgs e)
+        private void TextChange(object sender, TextChangedEventArgs e)
         {
 
-            TextBox source = sender as TextBox;
+            TextBox textBox = sender as TextBox;
             TextChange[] change = new TextChange[e.Changes.Count];
             e.Changes.CopyTo(change, 0);
             //光标位置偏移
             int offset = change[0].Offset;
             if (change[0].AddedLength > 0)
             {
-                int num = 0;
-                if (!int.TryParse(source.Text, out num))
+                if (!int.TryParse(textBox.Text, out _))
                 {
-                    source.Text = source.Text.Remove(offset, change[0].AddedLength);
-                    source.Select(offset, 0);
+                    textBox.Text = textBox.Text.Remove(offset, change[0].AddedLength);
+                    textBox.Select(offset, 0);
                 }
             }
-            else if (source.Text == "")
-                source.Text = "1";
+            else if (textBox.Text == "")
+                textBox.Text = "1";
         }
         private void textBox1_TextChanged(object sender, TextChangedEventArgs e)
         {
@@ -558,19 +553,19 @@ namespace Wpf_App
             }
             else
             {
-                TextChanage(sender, e);
-                int _var;
-                // TextChanage may have removed the only character, leaving the box empty.
-                if (!int.TryParse(textBox1.Text, out _var))
+                TextChange(sender, e);
+                int value;
+                // TextChange may have removed the only character, leaving the box empty.
+                if (!int.TryParse(textBox1.Text, out value))
                 {
                     return;
                 }
-                if (_var > 250)
+                if (value > 250)
                 {
                     MessageBox.Show("介于1-250之间");
                     textBox1.Text = "250";
                 }
-                else if (_var < 1)
+                else if (value < 1)
                 {
                     MessageBox.Show("介于1-250之间");
                     textBox1.Text = "1";

@@ -332,7 +332,7 @@ namespace Wpf_App.Two
                // Setting Text runs textBox1_TextChanged, which updates Unit_ID.
                W_load.StrAddress = "";
                textBox1.Text = "1";               
-               WtriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);  //写入xml文件的word的值中                
+               WriteTxt("..\\..\\source\\xmlAddress.xml", W_load.StrAddress);  //写入xml文件的word的值中                
             }
         }
 
@@ -378,56 +378,55 @@ namespace Wpf_App.Two
                     }
                     W_load.m_Model.Unit_ID = unit;
                     Sending.Send("保存预置点");
-                    String newStr = "";
-                    int fg = 0;
+                    String addresses = "";
+                    int found = 0;
                     // StrAddress is a list where every number ends with ';', e.g. "1;2;5;". Split
                     // leaves an empty last element, so the loop stops before it.
                     if (W_load.StrAddress != "")
                     {
-                        string[] Arr = W_load.StrAddress.Split(';');
-                        if (Arr.Length > 0)
+                        string[] parts = W_load.StrAddress.Split(';');
+                        if (parts.Length > 0)
                         {
-                            for (int i = 0; i < Arr.Length - 1; i++)
+                            for (int i = 0; i < parts.Length - 1; i++)
                             {
                                 // An existing number is kept in place and flagged, so a preset is
                                 // never listed twice.
-                                if (Arr[i] == textBox1.Text)
+                                if (parts[i] == textBox1.Text)
                                 {
-                                    newStr = newStr + textBox1.Text + ";"; fg = 1;
+                                    addresses = addresses + textBox1.Text + ";"; found = 1;
                                 }
                                 else
-                                    newStr = newStr + Arr[i] + ";";
+                                    addresses = addresses + parts[i] + ";";
                             }
                         }
                     }
-                    W_load.StrAddress = newStr;
+                    W_load.StrAddress = addresses;
                     // A new number is appended. "1;2;" with 3 gives "1;2;3;", and with 2 it stays
                     // "1;2;".
-                    if (fg == 0)
+                    if (found == 0)
                     {
                         W_load.StrAddress = W_load.StrAddress + textBox1.Text + ";";
                     }
-                    WtriteTxt("..\\..\\source\\xmlAddress.xml",W_load.StrAddress);
+                    WriteTxt("..\\..\\source\\xmlAddress.xml",W_load.StrAddress);
                     // Moves to the next preset number, e.g. 3 becomes 4.
                     textBox1.Text = (W_load.m_Model.Unit_ID + 1).ToString();
                 }
             }
         }
         //*******************把所获取的字段写入xml文件中（通过XmlDocument类）*******************************//
-        public void WtriteTxt(string path,String val) //path为xml的路径名，val为要写入的值
+        public void WriteTxt(string path,String val) //path为xml的路径名，val为要写入的值
         {
-            XmlDocument xDoc = new XmlDocument();//初始化XmlDocument实例――xDoc
+            XmlDocument doc = new XmlDocument();//初始化XmlDocument实例――doc
             // With no resolver, Load fetches no external DTDs or entities.
-            xDoc.XmlResolver = null;
-            xDoc.Load(path);//加载接下来操作的xml文件。
+            doc.XmlResolver = null;
+            doc.Load(path);//加载接下来操作的xml文件。
 
-            XmlNodeList po = xDoc.GetElementsByTagName("word");//获取所有word元素
-            XmlNodeList xNode = xDoc.SelectNodes("root//word");//另一种获取节点的方法
-            foreach (XmlNode node in xNode)
+            XmlNodeList nodes = doc.SelectNodes("root//word");//另一种获取节点的方法
+            foreach (XmlNode node in nodes)
             {
                 node.Attributes["strContent"].Value = val;
             }
-            xDoc.Save(path);//保存更改
+            doc.Save(path);//保存更改
         }
 
         /// <summary>
@@ -455,9 +454,9 @@ namespace Wpf_App.Two
         }
         private void button12_Click(object sender, RoutedEventArgs e)//矩阵控制窗口
         {
-            W_address w_Address = new W_address();
+            W_address addressWindow = new W_address();
             // Modal: this window waits until the matrix window closes.
-            w_Address.ShowDialog();
+            addressWindow.ShowDialog();
           
         }
 
@@ -467,10 +466,10 @@ namespace Wpf_App.Two
         /// </summary>
         private void textBox1_KeyDown(object sender, KeyEventArgs e)
         {
-            TextBox tb = sender as TextBox;
+            TextBox textBox = sender as TextBox;
             if ((e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) || e.Key.ToString() == "Tab") //NumPadX表示小键盘数字
             {
-                if (tb.Text.Contains(".") && e.Key == Key.Decimal)
+                if (textBox.Text.Contains(".") && e.Key == Key.Decimal)
                 {
                     e.Handled = true;
                 }
@@ -479,7 +478,7 @@ namespace Wpf_App.Two
             }
             else if ((e.Key >= Key.D0 && e.Key <= Key.D9 || e.Key == Key.OemPeriod) && e.KeyboardDevice.Modifiers != ModifierKeys.Shift)
             {
-                if (tb.Text.Contains(".") && e.Key == Key.OemPeriod)
+                if (textBox.Text.Contains(".") && e.Key == Key.OemPeriod)
                 {
                     e.Handled = true;
                 }
@@ -489,9 +488,6 @@ namespace Wpf_App.Two
             else //捕获非数字键
             {
                 e.Handled = true;
-                if (e.Key.ToString() != "RightCtrl")
-                {
-                }
             }   
         }
 
@@ -500,9 +496,9 @@ namespace Wpf_App.Two
         /// puts the caret back where they began. E.g. "12" plus "a" at offset 2 becomes "12" again.
         /// A deletion keeps what is left; only an emptied box goes back to "1".
         /// </summary>
-        private void TextChanage(object sender, TextChangedEventArgs e)
+        private void TextChange(object sender, TextChangedEventArgs e)
         {
-            TextBox tb = sender as TextBox;
+            TextBox textBox = sender as TextBox;
             
             TextChange[] change = new TextChange[e.Changes.Count];
             //新建change这个实例
@@ -510,16 +506,15 @@ namespace Wpf_App.Two
             int offset = change[0].Offset;
             if (change[0].AddedLength > 0)
             {
-                int num = 0;
-                if (!int.TryParse(tb.Text, out num))
-                { //判断tb.Text能否转换成int类型数值
+                if (!int.TryParse(textBox.Text, out _))
+                { //判断textBox.Text能否转换成int类型数值
                     // Assigning Text raises TextChanged again, re-entering this path.
-                    tb.Text = tb.Text.Remove(offset, change[0].AddedLength); //删除非int类型字符，保留原光标处的所有值
-                    tb.Select(offset, 0);
+                    textBox.Text = textBox.Text.Remove(offset, change[0].AddedLength); //删除非int类型字符，保留原光标处的所有值
+                    textBox.Select(offset, 0);
                 }
             }
-            else if (tb.Text == "")
-                tb.Text = "1";
+            else if (textBox.Text == "")
+                textBox.Text = "1";
         }
 
         private void textBox1_TextChanged(object sender, TextChangedEventArgs e)
@@ -531,19 +526,19 @@ namespace Wpf_App.Two
             }
             else
             {
-                TextChanage(sender, e);
-                int k;
-                // TextChanage may have removed the only character, leaving the box empty.
-                if (!int.TryParse(textBox1.Text, out k))
+                TextChange(sender, e);
+                int value;
+                // TextChange may have removed the only character, leaving the box empty.
+                if (!int.TryParse(textBox1.Text, out value))
                 {
                     return;
                 }
-                if (k > 250)
+                if (value > 250)
                 {
                     MessageBox.Show("介于1-250之间");
                     textBox1.Text = "250";
                 }
-                else if (k < 1)
+                else if (value < 1)
                 {
                     MessageBox.Show("介于1-250之间");
                     textBox1.Text = "1";
