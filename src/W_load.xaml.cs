@@ -39,7 +39,7 @@ namespace Wpf_App
         /// </summary>
         public static String StrAddress = "";
         //可用端口名
-        public static string[] SertiportName = null;
+        public static string[] SerialPortNames = null;
         /// <summary>
         /// Bytes of a reply that has not come whole yet.
         /// </summary>
@@ -51,7 +51,7 @@ namespace Wpf_App
             // port.
             _sport = new SerialPort();
             //获取所有出口
-            SertiportName = SerialPort.GetPortNames();
+            SerialPortNames = SerialPort.GetPortNames();
             //设置端口参数
             _sport.BaudRate = 9600;
 
@@ -225,11 +225,11 @@ namespace Wpf_App
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             //绑定端口号
-            if (SertiportName != null)
+            if (SerialPortNames != null)
             {
                 // The list is read once in the constructor, so ports plugged in later are not
                 // shown.
-                comboBox3.ItemsSource = SertiportName;
+                comboBox3.ItemsSource = SerialPortNames;
                 comboBox3.SelectedIndex = 0;
             }
         }

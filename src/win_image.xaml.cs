@@ -16,7 +16,7 @@ namespace Wpf_App
     /// </summary>
     public partial class Win_Image : Window
     {
-        string strTmp = "";
+        string imgPath = "";
         DispatcherTimer timer = new DispatcherTimer();
         byte[] filebuff = null;
         byte[] Sendbuff = null;
@@ -170,12 +170,12 @@ namespace Wpf_App
             {
                 image1.Source = new BitmapImage(new Uri(ofd.FileName));
                 Main_Index.m_Model.ImgStr = ofd.FileName;
-                strTmp = Main_Index.m_Model.ImgStr;
+                imgPath = Main_Index.m_Model.ImgStr;
             }
         }
         private void button3_Click(object sender, RoutedEventArgs e)
         {
-            if (strTmp == "")
+            if (imgPath == "")
             {
                 MessageBox.Show("Please select a picture after try again!", "The system prompt");
             }
@@ -184,7 +184,7 @@ namespace Wpf_App
                 try
                 {
 
-                    FileStream stream = new FileStream(strTmp, FileMode.Open, FileAccess.Read);
+                    FileStream stream = new FileStream(imgPath, FileMode.Open, FileAccess.Read);
                     BinaryReader reader = new BinaryReader(stream);
                     int len = (int)stream.Length;
                     // 307200 bytes is 300 × 1024, matching the 300 KB limit shown in the window.
@@ -284,7 +284,7 @@ namespace Wpf_App
         /// 发图片指令
         /// </summary>
         /// <param name="_sp"></param>
-        private void ChanageImg(SerialPort _sp)
+        private void ChangeImg(SerialPort _sp)
         {
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Filter = "图像文件|*.jpg;*.png;*.jpeg;*.bmp;*.gif|所有文件|*.*";
@@ -323,7 +323,7 @@ namespace Wpf_App
 
         }
         //图片接收
-        public void RecivePicdata(object sender, SerialDataReceivedEventArgs e)
+        public void ReceivePicdata(object sender, SerialDataReceivedEventArgs e)
         {
 
         }
@@ -331,14 +331,14 @@ namespace Wpf_App
         private void init()
         {
             // When no picture has been chosen yet, a placeholder resource is shown and ImgStr and
-            // strTmp stay empty, so that Save still asks for a selection, this time and the next.
+            // imgPath stay empty, so that Save still asks for a selection, this time and the next.
             if (string.IsNullOrEmpty(Main_Index.m_Model.ImgStr))
             {
                 image1.Source = new BitmapImage(new Uri(@"/image/no-photo.png", UriKind.Relative));
             }
             else
             {
-                strTmp = Main_Index.m_Model.ImgStr;
+                imgPath = Main_Index.m_Model.ImgStr;
                 image1.Source = new BitmapImage(new Uri(Main_Index.m_Model.ImgStr, UriKind.RelativeOrAbsolute));
             }
 
@@ -353,7 +353,7 @@ namespace Wpf_App
         public bool YmodemUploadFile()
         {
             Sending.Send("头");
-            int packetNuber = 0x00;
+            int packetNumber = 0x00;
             int invertedPacketNumber = 0xFF;
             byte[] databin = new byte[1024];//1024
             byte[] CRC = new byte[2];
@@ -368,7 +368,7 @@ namespace Wpf_App
                     MessageBox.Show("Send instructions failed");
                     return false;
                 }
-                this.sendYmodemInitialPacket(0x02, packetNuber, invertedPacketNumber, databin, 1024, path, fileStream, CRC, 2);//发送起始帧
+                this.sendYmodemInitialPacket(0x02, packetNumber, invertedPacketNumber, databin, 1024, path, fileStream, CRC, 2);//发送起始帧
                 // The initial packet must be acknowledged with ACK (0x06), followed by a fresh 'C'
                 // before data blocks start.
                 if (Main_Index._sc.ReadByte() != 0x06)//看是否发送起始帧成功
@@ -376,10 +376,10 @@ namespace Wpf_App
                     MessageBox.Show("Can't send initialization package");
                     return false;
                 }
-                byte checksum = (byte)Main_Index._sc.ReadByte();
-                if (checksum != 0x43)
+                byte response = (byte)Main_Index._sc.ReadByte();
+                if (response != 0x43)
                 {
-                    MessageBox.Show("Send instructions for:" + checksum.ToString() + ",Send off.");
+                    MessageBox.Show("Send instructions for:" + response.ToString() + ",Send off.");
                     return false;
                 }
                 int total;
@@ -399,20 +399,20 @@ namespace Wpf_App
                         for (int i = total; i < 1024; i++)
                             databin[i] = 0x00;
                     }
-                    packetNuber++;//帧加加
+                    packetNumber++;//帧加加
                     // The packet number wraps from 255 back to 0. Only the low byte goes on the
                     // wire.
-                    if (packetNuber > 255)
-                        packetNuber = packetNuber - 256;
-                    Console.WriteLine(packetNuber);
+                    if (packetNumber > 255)
+                        packetNumber = packetNumber - 256;
+                    Console.WriteLine(packetNumber);
                     // The complement always satisfies packetNumber + inverted = 255. For example,
                     // packet 3 is sent with 252.
-                    invertedPacketNumber = 255 - packetNuber;
+                    invertedPacketNumber = 255 - packetNumber;
                     // With the Zeros start value this is the CRC form the receiver checks after
                     // each 1024-byte block. It covers the padding bytes as well.
                     Crc16Ccitt c1 = new Crc16Ccitt(InitialCrcValue.Zeros);
                     CRC = c1.ComputeChecksumBytes(databin);
-                    this.sendYmodemPacket(0x02, packetNuber, invertedPacketNumber, databin, 1024, CRC, 2);
+                    this.sendYmodemPacket(0x02, packetNumber, invertedPacketNumber, databin, 1024, CRC, 2);
                     if (Main_Index._sc.ReadByte() != 0x06)
                     {
                         MessageBox.Show("Can't send a packet!", "The system prompt");
@@ -435,12 +435,12 @@ namespace Wpf_App
                 }
                 // The closing packet is numbered 0 and its data is all zeros, an empty file name
                 // that ends the batch.
-                packetNuber = 0x00;
+                packetNumber = 0x00;
                 invertedPacketNumber = 0xFF;
                 databin = new byte[1024];
                 CRC = new byte[2];
 
-                this.sendYmodemClosingPacket(0x02, packetNuber, invertedPacketNumber, databin, 1024, CRC, 2);
+                this.sendYmodemClosingPacket(0x02, packetNumber, invertedPacketNumber, databin, 1024, CRC, 2);
 
                 if (Main_Index._sc.ReadByte() != 0x06)
                 {
