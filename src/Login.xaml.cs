@@ -335,7 +335,7 @@ namespace Wpf_App
             {
                 try
                 {
-                    byte[] recvBytes = new byte[1024 * 1024 * 1];
+                    byte[] recvBytes = new byte[1024 * 1024];
                     int bytes = Main_Index._client.Receive(recvBytes);
                     if (bytes == 0)
                     {
